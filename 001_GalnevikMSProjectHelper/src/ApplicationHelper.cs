@@ -10,7 +10,7 @@ namespace Galnevik.MSProjectHelper
     /// <summary>
     /// Custom functions for working with the MSP-application.
     /// </summary>
-    public class ApplicationHelper
+    public static class ApplicationHelper
     {
         /// <summary>
         /// Converts the time value from minutes to units equal to the specified time.
@@ -20,7 +20,7 @@ namespace Galnevik.MSProjectHelper
         /// <param name="project">MSP-project with daily/weekly/monthly etc. working hours.</param>
         /// <returns>Equivalent time in the specified unit.</returns>
         /// <remarks>1 hour = 60 min. 1 working day = amount of hours by default. 1 working week = amount of hours per week by default. 1 working month = amount of days by default.</remarks>
-        public static double MinutesToUnits(double minutes, PjUnit unit, Project project)
+        public static double MinutesToUnits(this double minutes, PjUnit unit, Project project)
         {
             // Months are converted through days (minutes / 60 / HoursPerDay / DaysPerMonth), so a
             // month is HoursPerDay * DaysPerMonth hours, e.g. 8 * 20 = 160 hours = 9600 minutes
@@ -51,7 +51,7 @@ namespace Galnevik.MSProjectHelper
         /// <param name="project">An instance of the Project object in the MSP-application which contains time conversion settings.</param>
         /// <param name="assnType">(Optional) An assignment's resource type. Giving a value is necessary in cases when time values of the same assignment are used along with both material and non-material resource types.</param>
         /// <returns>An equivalent time, expressed in the MSP-application's default work units.</returns>
-        public static double MinutesToDefaultWorkUnits(double minutes, Project project, PjResourceTypes? assnType = null)
+        public static double MinutesToDefaultWorkUnits(this double minutes, Project project, PjResourceTypes? assnType = null)
         {
             // Only work resources, or a call with no type given, are converted; material and cost
             // assignments return the value unchanged, because their values are not time.
@@ -126,6 +126,45 @@ namespace Galnevik.MSProjectHelper
                 }
                 else
                     return false;
+            }
+        }
+
+        /// <summary>
+        /// Logs in to Project Online and imports the supported for the client side enterprise custom fields (only task and resource fields).
+        /// </summary>
+        /// <param name="app">MSP-application.</param>
+        /// <param name="server">Project Online (PWA) URL.</param>
+        /// <param name="username">Project Online user name.</param>
+        /// <param name="password">Project Online password.</param>
+        /// <returns>true - if the fields were loaded; false if the login or the query failed.</returns>
+        public static bool LoadOnlineFields(Application app, string server, string username, string password)
+        {
+            try
+            {
+                using (var projContext = new PSClientCtx(server))
+                {
+                    var securePassword = new System.Security.SecureString();
+                    foreach (char c in password)
+                        securePassword.AppendChar(c);
+                    projContext.Credentials = new SharePointOnlineCredentials(username, securePassword);
+                    projContext.ExecutingWebRequest += projContext_ExecutingWebRequest;
+                    projContext.Load(projContext.CustomFields);
+                    projContext.ExecuteQuery();
+
+                    foreach (var f in projContext.CustomFields)
+                    {
+                        var info = new CustomFieldInfo { Id = f.Id, Name = f.Name, Type = f.FieldType };
+                        if (f.EntityType.Name == "Task")
+                            TaskHelper.AddEnterpriseField(info);
+                        else if (f.EntityType.Name == "Resource")
+                            ResourceHelper.AddEnterpriseField(info);
+                    }
+                    return true;
+                }
+            }
+            catch
+            {
+                return false;
             }
         }
 

@@ -38,7 +38,7 @@ namespace Galnevik.MSProjectHelper
         /// <param name="resType">The resource type of the assignment.</param>
         /// <returns>true - if know that the field is editable; false - otherwise.</returns>
         /// <remarks>It is necessary to check the names and values of the MSP's constants to be in sync with corresponding resource fields dictionaries.</remarks>
-        public static bool FieldIsWritable(PjAssignmentField field, PjResourceTypes resType)
+        public static bool FieldIsWritable(this PjAssignmentField field, PjResourceTypes resType)
         {
             return fields.IsWritable(field, resType);
         }
@@ -74,7 +74,7 @@ namespace Galnevik.MSProjectHelper
         /// <returns>Assignment field constant.</returns>
         /// <exception cref="Galnevik.MSProjectHelper.NoFieldForConstantException"></exception>
         /// <remarks>Ensures to be in sync with the PjTaskField and PjAssignmentField enumerations.</remarks>
-        public static PjAssignmentField GetFieldConstant(PjField taskField)
+        public static PjAssignmentField GetFieldConstant(this PjField taskField)
         {
             string taskConstantName = taskField.ToString();
             // The prefix check ignores case; the suffix after it is reused as-is, so the
@@ -141,7 +141,7 @@ namespace Galnevik.MSProjectHelper
         /// <param name="field"></param>
         /// <returns></returns>
         /// <exception cref="Galnevik.MSProjectHelper.InvalidAssignmentFieldException"></exception>
-        public static object GetFieldValue(Assignment assn, PjAssignmentField field)
+        public static object GetFieldValue(this Assignment assn, PjAssignmentField field)
         {
             // The prefix length is 12, so a constant such as "pjAssignmentWork" maps to the
             // property "Work"; this relies on the constant names matching the interop property

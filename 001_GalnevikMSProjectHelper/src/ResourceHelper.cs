@@ -19,7 +19,7 @@ namespace Galnevik.MSProjectHelper
 			fields.AddEnterpriseField(f);
 		}
 
-		public static string GetFieldName(PjField field)
+		public static string GetFieldName(this PjField field)
 		{
 			return fields.GetName(field);
 		}
@@ -33,7 +33,7 @@ namespace Galnevik.MSProjectHelper
 		/// Throws InvalidResourceFieldException when the field is unknown to the catalogue or the
 		/// application refuses to read it.
 		/// </summary>
-		public static object GetFieldValue(Resource res, PjField field)
+		public static object GetFieldValue(this Resource res, PjField field)
 		{
 			object resValue;
 			ClientField fieldInfo = fields.GetFieldInfo(field);

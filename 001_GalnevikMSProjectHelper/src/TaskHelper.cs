@@ -40,7 +40,7 @@ namespace Galnevik.MSProjectHelper
 			return fields.GetDataType(field);
 		}
 
-		public static bool FieldIsWritable(PjField field)
+		public static bool FieldIsWritable(this PjField field)
 		{
 			return fields.IsWritable(field);
 		}
@@ -71,7 +71,7 @@ namespace Galnevik.MSProjectHelper
 			return false;
 		}
 
-		public static object GetFieldValue(Task task, PjField field)
+		public static object GetFieldValue(this Task task, PjField field)
 		{
 			object resValue = null;
 			ClientField fieldInfo = fields.GetFieldInfo(field);

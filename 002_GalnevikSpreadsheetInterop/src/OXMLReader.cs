@@ -75,7 +75,7 @@ namespace Galnevik.SpreadsheetInterop
 
 						var sheetData = worksheet.GetFirstChild<SheetData>();
 
-						var rows = sheetData.Descendants<Row>();
+						var rows = sheetData.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>();
 
 						foreach (var r in rows)
 						{

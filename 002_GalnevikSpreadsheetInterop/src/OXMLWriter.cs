@@ -61,10 +61,10 @@ namespace Galnevik.SpreadsheetInterop
 						var sheet = workbookSheets.Elements<Sheet>().FirstOrDefault(s => s.Name == ws.Name);
 						uint sheetId;
 						if (sheet == null)
-							sheetId = (uint)workbookSheets.Elements<Sheet>().Select(s => s.SheetId.ToUInt32()).Max() + 1;
+							sheetId = (uint)workbookSheets.Elements<Sheet>().Select(s => s.SheetId.Value).Max() + 1;
 						else
 						{
-							sheetId = sheet.SheetId.ToUInt32();
+							sheetId = sheet.SheetId.Value;
 							// The old worksheet part is dropped whole; a new part is built from
 							// the model.
 							var oldWsPart = workbookPart.GetPartById(sheet.Id.Value) as WorksheetPart;
@@ -78,7 +78,7 @@ namespace Galnevik.SpreadsheetInterop
 								List<CalculationCell> cellsToDelete = new List<CalculationCell>();
 								foreach (CalculationCell cc in workbookPart.CalculationChainPart.CalculationChain.Elements<CalculationCell>())
 								{
-									if (cc.SheetId.ToInt32() == sheetId)
+									if (cc.SheetId.Value == sheetId)
 										cellsToDelete.Add(cc);
 								}
 								foreach (var c in cellsToDelete)
@@ -389,15 +389,15 @@ namespace Galnevik.SpreadsheetInterop
 				var s = stylePair.Value;
 
 				// #numberformat
-				if (s.NumberFormat != CellStyle.NumberFormats.None)
+				if (s.NumberFormat != CellStyle.NumberFormats.Default)
 				{
 					newStyle.ApplyNumberFormat = true;
 					switch (s.NumberFormat)
 					{
-						case CellStyle.NumberFormats.Percentage:
+						case CellStyle.NumberFormats.Percent:
 							newStyle.NumberFormatId = 10; // Percent 0.00%
 							break;
-						case CellStyle.NumberFormats.Number:
+						case CellStyle.NumberFormats.Date:
 							newStyle.NumberFormatId = 14; // MM.DD.YYYY
 							break;
 						case CellStyle.NumberFormats.TwoDecimalPlaces:
@@ -563,7 +563,7 @@ namespace Galnevik.SpreadsheetInterop
 							c.CellFormula = new CellFormula(valueFormula.Value);
 							switch (valueFormula.FormulaType)
 							{
-								case CellDataFormula.FormulaTypes.Regular:
+								case CellDataFormula.FormulaTypes.Normal:
 									break;
 								case CellDataFormula.FormulaTypes.Array:
 									c.CellFormula.FormulaType = new EnumValue<CellFormulaValues>(CellFormulaValues.Array);

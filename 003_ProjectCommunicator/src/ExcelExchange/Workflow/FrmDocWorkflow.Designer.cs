@@ -45,7 +45,7 @@ namespace ProjectCommunicator.ExcelExchange.Workflow
 			this.openButton = new System.Windows.Forms.Button();
 			this.delButton = new System.Windows.Forms.Button();
 			this.helpProvider1 = new System.Windows.Forms.HelpProvider();
-			this.listView = new ProjectCommunicator.CustomListView();
+			this.listView = new ProjectCommunicator.ExcelExchange.Workflow.CustomListView();
 			((System.ComponentModel.ISupportInitialize)(this.listView)).BeginInit();
 			this.SuspendLayout();
 			// 
