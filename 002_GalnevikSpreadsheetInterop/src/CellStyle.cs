@@ -26,14 +26,17 @@ namespace Galnevik.SpreadsheetInterop
             Default,
             Percent,
             Date,
-            TwoDecimalPlaces
+            TwoDecimalPlaces,
+            Integer,
+            Integer_Percent
         }
 
         public enum Borders
         {
             None,
             DashedGray,
-            TopSolidWhite
+            TopSolidWhite,
+            LeftRightBorder
         }
 
         private NumberFormats numberFormat;

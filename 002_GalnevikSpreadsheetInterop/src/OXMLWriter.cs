@@ -349,6 +349,14 @@ namespace Galnevik.SpreadsheetInterop
 				)
 			);
 
+			//  Border 4
+			ushort borderLeftRightId = borderCount++;
+			borders.Append(new Border(
+				new LeftBorder() { Style = BorderStyleValues.Thin, Color = new Color() { Rgb = convertColor("#FFFFFF") } },
+				new RightBorder() { Style = BorderStyleValues.Thin, Color = new Color() { Rgb = convertColor("#FFFFFF") } }
+				)
+			);
+
 			// One base cell style format is appended, which the format at index 0 points to with
 			// FormatId 0.
 			if (stylesheet.CellStyleFormats == null)
@@ -403,6 +411,12 @@ namespace Galnevik.SpreadsheetInterop
 						case CellStyle.NumberFormats.TwoDecimalPlaces:
 							newStyle.NumberFormatId = 2; // 0.00
 							break;
+						case CellStyle.NumberFormats.Integer:
+							newStyle.NumberFormatId = 1; // 0
+							break;
+						case CellStyle.NumberFormats.Integer_Percent:
+							newStyle.NumberFormatId = 9; // 0%
+							break;
 					}
 				}
 
@@ -426,6 +440,11 @@ namespace Galnevik.SpreadsheetInterop
 				{
 					newStyle.ApplyBorder = true;
 					newStyle.BorderId = borderTopSolidWhite;
+				}
+				else if (s.Border == CellStyle.Borders.LeftRightBorder)
+				{
+					newStyle.ApplyBorder = true;
+					newStyle.BorderId = borderLeftRightId;
 				}
 					
 

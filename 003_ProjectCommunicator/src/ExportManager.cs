@@ -6,6 +6,8 @@ using System.IO;
 using Microsoft.Office.Interop.MSProject;
 using Galnevik.SpreadsheetInterop;
 using Galnevik.MSProjectHelper;
+using ProjectCommunicator.EmailExchange;
+using ProjectCommunicator.ExcelExchange;
 using ProjectCommunicator.ExcelExchange.Document;
 using ProjectCommunicator.ExcelExchange.Mail;
 using ProjectCommunicator.Settings;

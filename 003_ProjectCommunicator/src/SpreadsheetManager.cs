@@ -1,8 +1,6 @@
 using MSProject = Microsoft.Office.Interop.MSProject;
 
-using ProjectCommunicator.ExchangeSchema;
 using Galnevik.MSProjectHelper;
-using ProjectCommunicator.ExchangeDocument;
 
 namespace ProjectCommunicator
 {

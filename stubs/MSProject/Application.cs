@@ -107,6 +107,14 @@ namespace Microsoft.Office.Interop.MSProject
 			return ViewApply((PjViewType)ViewType == PjViewType.pjResourceSheet ? "Resource Sheet" : "Task Sheet");
 		}
 
+		public bool TableApply(object Name)
+		{
+			if (!ActiveProject.tables.Any(t => t.Name == (string)Name))
+				throw new COMException("No table named " + Name);
+			ActiveProject.CurrentTable = (string)Name;
+			return true;
+		}
+
 		/// <summary>Applies a task filter by name; an unknown name is refused as the host refuses it.</summary>
 		public bool FilterApply(object Name, object Highlight = null, object Value1 = null, object Value2 = null)
 		{

@@ -33,6 +33,7 @@ namespace Microsoft.Office.Interop.MSProject
 			this.uid = uid;
 			BaselineWork = 0.0;
 			BaselineCost = 0.0;
+			Units = units;
 		}
 
 		public int UniqueID { get { return uid; } }
@@ -44,8 +45,10 @@ namespace Microsoft.Office.Interop.MSProject
 		public PjResourceTypes ResourceType { get { return resource.Type; } }
 		public object Start { get { return task.Start; } }
 		public object Finish { get { return finish ?? task.Finish; } set { finish = value; } }
-		public object Units { get { return units; } set { units = Convert.ToDouble(value); } }
-		public object Work { get { return work; } set { work = Convert.ToDouble(value); plannedDays = null; } }
+		public object Units { get { return units; } set { units = Convert.ToDouble(value); if (material) work = units; } }
+		public object Work { get { return work; } set { work = Convert.ToDouble(value); plannedDays = null; if (material) units = work; } }
+		/// <summary>A material resource's work is its quantity: the units of the assignment.</summary>
+		bool material { get { return resource.Type == PjResourceTypes.pjResourceTypeMaterial; } }
 		public object ActualWork { get { return days[TSD.pjAssignmentTimescaledActualWork].Values.Sum(); } set { setActual(Convert.ToDouble(value)); } }
 		public object OvertimeWork { get { return days[TSD.pjAssignmentTimescaledOvertimeWork].Values.Sum(); } }
 		public object ActualOvertimeWork { get { return days[TSD.pjAssignmentTimescaledActualOvertimeWork].Values.Sum(); } }
@@ -183,7 +186,7 @@ namespace Microsoft.Office.Interop.MSProject
 				throw new COMException("The resource is already assigned to this task.");
 			var assn = new Assignment(t, r, project.NextUid());
 			if (Units != null)
-				assn.units = Convert.ToDouble(Units);
+				assn.Units = Units;
 			t.assignments.Add(assn);
 			return assn;
 		}

@@ -23,6 +23,10 @@ namespace Microsoft.Office.Interop.MSProject
 			Guid = System.Guid.NewGuid().ToString();
 			StandardRate = 0.0;
 			MaxUnits = 1.0;
+			EMailAddress = string.Empty;
+			Code = Group = string.Empty;
+			// As in Project, a new resource's initials are the first letter of its name.
+			Initials = name.Length > 0 ? name.Substring(0, 1) : string.Empty;
 		}
 
 		public int UniqueID { get { return uid; } }

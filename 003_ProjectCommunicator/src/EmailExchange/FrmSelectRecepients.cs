@@ -2,32 +2,12 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using ProjectCommunicator.ExcelExchange;
 
 namespace ProjectCommunicator.EmailExchange
 {
 	public partial class FrmSelectRecepients : Form
 	{
-		public enum EmailSearchTypes
-		{
-			FromScenario,
-			Fixed
-		}
-
-		public class EmailSearchInfo
-		{
-			private EmailSearchTypes emailSearchType;
-			private string[] emails = new string[0];
-
-			public EmailSearchInfo(EmailSearchTypes emailSearchType, string[] emails)
-			{
-				this.emailSearchType = emailSearchType;
-				this.emails = emails;
-			}
-
-			public EmailSearchTypes EmaiSearchType { get { return emailSearchType; } }
-			public string[] Emails { get { return emails; } }
-		}
-
 		public FrmSelectRecepients()
 		{
 			InitializeComponent();

@@ -3,7 +3,6 @@ using Microsoft.Office.Interop.MSProject;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 
 using ProjectCommunicator.ExcelExchange.Schema;
@@ -585,7 +584,7 @@ namespace ProjectCommunicator.ExcelExchange
 
 			tsdInfo.Value =
 				TimescaledDataAdapter.Read(period.Start, period.Finish,
-					period.Dimension,
+					(PjTimescaleUnit)period.Dimension,
 					assn,
 					(PjAssignmentTimescaledData)dataType);
 

@@ -89,11 +89,11 @@ namespace ProjectCommunicator.ExcelExchange
             Trace.Indent();
 
             doc = document;
-            // Application events and alerts are switched off for the duration of the import, while
-            // calculation stays on so that field writes recalculate as they go. RevertLast at the
-            // end restores the previous state. An exception that escapes before that point leaves
-            // the state disabled, because there is no finally block.
-            AppStateManager.Disable(appEvents: true, alerts: true, calculation: false);
+            // Screen updating and the planning wizard's alerts are switched off for the duration of
+            // the import, while calculation stays on so that field writes recalculate as they go.
+            // RevertLast at the end restores the previous state. An exception that escapes before
+            // that point leaves the state disabled, because there is no finally block.
+            AppStateManager.Disable(disableCalculation: false, disableScreen: true, disablePlanningWizard: true);
 
             #region Resources
 
@@ -499,9 +499,9 @@ namespace ProjectCommunicator.ExcelExchange
                                 Galnevik.MSProjectHelper.TimescaledDataAdapter.Write(
                                     start,
                                     finish,
-                                    periodDimension,
+                                    (PjTimescaleUnit)periodDimension,
                                     mspAssignment,
-                                    requestedDataType_,
+                                    (PjAssignmentTimescaledData)requestedDataType_,
                                     resourceData);
                             }
                             catch (System.Exception e)

@@ -291,6 +291,7 @@ namespace ProjectCommunicator.ExcelExchange
             schema.Fields = new Schema.FieldSettings[fieldsGridView.Rows.Count];
             // The number cell is unboxed as ushort. Every code path that adds a row or swaps
             // numbers must store a ushort there, or this cast throws.
+            int n = 0;
             foreach (var row in rows.OrderBy(row => (ushort) row.Cells[fieldsNumberColumn.Name].Value))
             {
                 var fieldSchema = new Schema.FieldSettings
@@ -298,7 +299,7 @@ namespace ProjectCommunicator.ExcelExchange
                     (PjField)row.Cells[fieldsTypeColumn.Name].Value,
                     !(bool)row.Cells[fieldsReadOnlyColumn.Name].Value,
                     (string)row.Cells[fieldsSummaryColumn.Name].Value == TxtExcel.SS_SummaryImport);
-                schema.Fields[row.Index] = fieldSchema;
+                schema.Fields[n++] = fieldSchema;
             }
 
             if (filterCheck.Checked)
@@ -473,17 +474,17 @@ namespace ProjectCommunicator.ExcelExchange
             foreach (FieldType type in
                 new List<FieldType> {
                     new FieldType(null, TxtExcel.SS_AllTypes),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeNumber, TxtExcel.SS_Number),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeString, TxtExcel.SS_Text),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeDuration, TxtExcel.SS_Duration),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeCost, TxtExcel.SS_Cost),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeWork, TxtExcel.SS_Work),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeSinglePercentage, TxtExcel.SS_Percent),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeDateTimeStart, TxtExcel.SS_Start),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeDateTimeFinish, TxtExcel.SS_Finish),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeDateTime, TxtExcel.SS_Date),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeOutlineCode, TxtExcel.SS_OutlineCode),
-                    new FieldType(FieldDataTypeEnum.eiFieldDataTypeIndicator, TxtExcel.SS_Flag)
+                    new FieldType(FieldDataTypeEnum.Number, TxtExcel.SS_Number),
+                    new FieldType(FieldDataTypeEnum.Text, TxtExcel.SS_Text),
+                    new FieldType(FieldDataTypeEnum.Duration, TxtExcel.SS_Duration),
+                    new FieldType(FieldDataTypeEnum.Cost, TxtExcel.SS_Cost),
+                    new FieldType(FieldDataTypeEnum.Work, TxtExcel.SS_Work),
+                    new FieldType(FieldDataTypeEnum.Percent, TxtExcel.SS_Percent),
+                    new FieldType(FieldDataTypeEnum.Start, TxtExcel.SS_Start),
+                    new FieldType(FieldDataTypeEnum.Finish, TxtExcel.SS_Finish),
+                    new FieldType(FieldDataTypeEnum.Date, TxtExcel.SS_Date),
+                    new FieldType(FieldDataTypeEnum.OutlineCode, TxtExcel.SS_OutlineCode),
+                    new FieldType(FieldDataTypeEnum.Flag, TxtExcel.SS_Flag)
                 })
             {
                 availFieldTypesCombo.Items.Add(type);
@@ -760,7 +761,7 @@ namespace ProjectCommunicator.ExcelExchange
             curatorFieldPanel.Enabled = true;
             if (curatorFieldCombo.Items.Count == 0)
             {
-                List<ClientField> textFields = TaskHelper.GetFieldList(FieldDataTypeEnum.eiFieldDataTypeString, false);
+                List<ClientField> textFields = TaskHelper.GetFieldList(FieldDataTypeEnum.Text, false);
                 // Curator candidates are enterprise text fields and the local task Text fields
                 // only.
                 foreach (ClientField curatorField in textFields.Where(

@@ -114,7 +114,7 @@ namespace ProjectCommunicator.ExcelExchange
             CellData cd = ws.GetCellValue(ca.Row, ca.Col);
             // Only a text cell counts as a column header, and its value becomes the field alias;
             // anything else drops the column.
-            if (cd.Type == CellData.Types.String || cd.Type == CellData.Types.CachedString)
+            if (cd.Type == CellData.Types.String || cd.Type == CellData.Types.SharedString)
             {
                string fieldId = ((CellDataString)cd).Value;
                tmpResult.Add(new KeyValuePair<uint, FieldDataDesc>(ca.Col, new FieldDataDesc(fieldId, (PjField)nativeType)));
@@ -261,7 +261,7 @@ namespace ProjectCommunicator.ExcelExchange
             }
 
             CellData cddat = ws.GetCellValue(row, col);
-            if (cddat != null && cddat.Type == CellData.Types.Numeric)
+            if (cddat != null && cddat.Type == CellData.Types.Number)
             {
                tsd.Value = (double)((CellDataNumeric)cddat).Value;
             }
@@ -339,7 +339,7 @@ namespace ProjectCommunicator.ExcelExchange
                   CellData cdschema = taskWs.GetCellValue(cell.Row, cell.Col);
                   // This has no null check on the cell value, unlike the other reads. Only text
                   // becomes the schema name.
-                  if (cdschema.Type == CellData.Types.String || cdschema.Type == CellData.Types.CachedString)
+                  if (cdschema.Type == CellData.Types.String || cdschema.Type == CellData.Types.SharedString)
                   {
                      exchangeDoc.SchemaName = ((CellDataString)cdschema).Value;
                   }
@@ -387,7 +387,7 @@ namespace ProjectCommunicator.ExcelExchange
                   // inside the range are skipped here, and the numeric check makes the cast at the
                   // task-id conversion below safe.
                   CellData cdtid = taskIdCell != null ? taskIdCell.Content.Value : null;
-                  if (cdtid != null && cdtid.Type == CellData.Types.Numeric)
+                  if (cdtid != null && cdtid.Type == CellData.Types.Number)
                   {
                      TaskDataDesc tdd = new TaskDataDesc(taskIdCell);
                      tasksDataDesc.Add(tdd);
@@ -403,7 +403,7 @@ namespace ProjectCommunicator.ExcelExchange
                         {
                            Cell assnIdCell = taskWs.GetCell(assnIdAddr.Row, assnIdAddr.Col);
                            CellData cdani = assnIdCell != null ? assnIdCell.Content.Value : null;
-                           if ((cdani == null || cdani.Type != CellData.Types.Numeric)) break;
+                           if ((cdani == null || cdani.Type != CellData.Types.Number)) break;
                            tdd.AssnIds.Add(assnIdCell);
                         }
                      }
@@ -447,7 +447,7 @@ namespace ProjectCommunicator.ExcelExchange
                         CellData cdn = taskWs.GetCellValue(cellAddr.Row, cellAddr.Col);
                         if (cdn != null)
                         {
-                           if (cdn.Type == CellData.Types.String || cdn.Type == CellData.Types.CachedString)
+                           if (cdn.Type == CellData.Types.String || cdn.Type == CellData.Types.SharedString)
                            {
                               detTaskName = ((CellDataString)cdn).Value;
                            }
@@ -504,7 +504,7 @@ namespace ProjectCommunicator.ExcelExchange
                int resId = 0;
 
                CellData id_cd = resWs.GetCellValue(cellAddress.Row, cellAddress.Col);
-               if (id_cd != null && id_cd.Type == CellData.Types.Numeric)
+               if (id_cd != null && id_cd.Type == CellData.Types.Number)
                {
                   resId = (int)((CellDataNumeric)id_cd).Value;
                }
@@ -532,7 +532,7 @@ namespace ProjectCommunicator.ExcelExchange
                CellData name_cd = resWs.GetCellValue(cellAddress.Row, cellAddress.Col);
                if (name_cd != null)
                {
-                  if (name_cd.Type == CellData.Types.String || name_cd.Type == CellData.Types.CachedString)
+                  if (name_cd.Type == CellData.Types.String || name_cd.Type == CellData.Types.SharedString)
                   {
                      resName = ((CellDataString)name_cd).Value;
                   }
@@ -587,7 +587,7 @@ namespace ProjectCommunicator.ExcelExchange
                CellData cdn = taskWs.GetCellValue(cellAddress.Row, cellAddress.Col);
                if (cdn != null)
                {
-                  if (cdn.Type == CellData.Types.String || cdn.Type == CellData.Types.CachedString)
+                  if (cdn.Type == CellData.Types.String || cdn.Type == CellData.Types.SharedString)
                   {
                      assnName = ((CellDataString)cdn).Value;
                   }

@@ -201,7 +201,7 @@ namespace ProjectCommunicator.ExcelExchange
                     grRow.OutlineLevel = 1; grRow.Hidden = true;
                     for (uint j = 0; j < resData.FieldsArea.Count; j++)
                         if (resData.FieldsArea[(int)j].Editable)
-                            resWs.AddCellBorder(resRow, 4 + j, CellStyle.Borders.OutlineBorder);
+                            resWs.AddCellBorder(resRow, 4 + j, CellStyle.Borders.DashedGray);
                     resRow++;
                 }
                 if (resData.NewResources.Capacity > 0)
@@ -263,7 +263,7 @@ namespace ProjectCommunicator.ExcelExchange
             wb.AddStyle(formatText, new CellStyle());
             wb.AddStyle(formatNumeric, new CellStyle { NumberFormat = CellStyle.NumberFormats.Integer });
             wb.AddStyle(formatPercent, new CellStyle { NumberFormat = CellStyle.NumberFormats.Integer_Percent });
-            wb.AddStyle(formatDate, new CellStyle { NumberFormat = CellStyle.NumberFormats.DDMMYY });
+            wb.AddStyle(formatDate, new CellStyle { NumberFormat = CellStyle.NumberFormats.Date });
             wb.AddStyle(formatNumericTsd, new CellStyle { NumberFormat = CellStyle.NumberFormats.Integer, BackgroundColor = "#C6DBF7" });
         }
 
@@ -305,7 +305,7 @@ namespace ProjectCommunicator.ExcelExchange
                                             });
             wb.AddStyle(styleDateTitles, new CellStyle
                                              {
-                                                 NumberFormat = CellStyle.NumberFormats.DDMMYY,
+                                                 NumberFormat = CellStyle.NumberFormats.Date,
                                                  Font = new Font
                                                             {
                                                                 Bold = true,
@@ -336,12 +336,12 @@ namespace ProjectCommunicator.ExcelExchange
             wb.AddStyle(styleDetalization, new CellStyle
                                                {
                                                    BackgroundColor = "#FFFEBD",
-                                                   Border = CellStyle.Borders.OutlineBorder,
+                                                   Border = CellStyle.Borders.DashedGray,
                                                });
             wb.AddStyle(styleNewAssignments, new CellStyle
                                                  {
                                                      BackgroundColor = "#B8CCE4",
-                                                     Border = CellStyle.Borders.OutlineBorder,
+                                                     Border = CellStyle.Borders.DashedGray,
                                                  });
             wb.AddStyle(styleSummaryTask, new CellStyle
                                               {
@@ -457,7 +457,7 @@ namespace ProjectCommunicator.ExcelExchange
                                 ws.SetCellFormula(r, ncol, cellFormula);
                                 ws.SetCellStyle(r, ncol, formatNumeric);
                                 if (fld.Editable)
-                                    ws.AddCellBorder(r, ncol, CellStyle.Borders.OutlineBorder);
+                                    ws.AddCellBorder(r, ncol, CellStyle.Borders.DashedGray);
                             }
                             else
                             {
@@ -510,7 +510,7 @@ namespace ProjectCommunicator.ExcelExchange
                             if (ef.TimescaledArea.RequestedDataType != null)
                             {
                                 ws.MakeCellItalic(r, rCol);
-                                ws.AddCellBorder(r, rCol, CellStyle.Borders.OutlineBorder);
+                                ws.AddCellBorder(r, rCol, CellStyle.Borders.DashedGray);
                             }
                             // Deviation is reported minus requested, as a live formula so it
                             // tracks what the user types.
@@ -563,7 +563,7 @@ namespace ProjectCommunicator.ExcelExchange
                         ws.AddNamedRange("DetTaskNames\\" + XmlConvert.ToString(task.ID), r, taskNameCol, r, taskNameCol);
                         for (uint i = 0; i < ef.FieldsArea.Count; i++)
                             if (ef.FieldsArea[(int)i].Editable)
-                                ws.AddCellBorder(r, taskNameCol + 2 + i, CellStyle.Borders.OutlineBorder);
+                                ws.AddCellBorder(r, taskNameCol + 2 + i, CellStyle.Borders.DashedGray);
                         r++;
                         addNewAssignmentsArea(ws, ref r, resNameCol, ef, task, j);
                     }
@@ -626,7 +626,7 @@ namespace ProjectCommunicator.ExcelExchange
                     //                                                          область для выпад. списков
                     for (uint j = 0; j < ef.FieldsArea.Count; j++)
                         if (ef.FieldsArea[(int)j].Editable)
-                            ws.AddCellBorder(r, resNameCol + 1 + j, CellStyle.Borders.OutlineBorder);
+                            ws.AddCellBorder(r, resNameCol + 1 + j, CellStyle.Borders.DashedGray);
                     r++;
                 }
             }
@@ -670,7 +670,7 @@ namespace ProjectCommunicator.ExcelExchange
             }
             ws.SetCellValue(rowNum, colNum, cd);
             ws.SetCellStyle(rowNum, colNum, style);
-            if (field.Editable) ws.AddCellBorder(rowNum, colNum, CellStyle.Borders.OutlineBorder);
+            if (field.Editable) ws.AddCellBorder(rowNum, colNum, CellStyle.Borders.DashedGray);
         }
 
     }

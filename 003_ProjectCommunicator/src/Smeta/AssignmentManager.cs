@@ -129,8 +129,8 @@ class AssignmentManager {
 			LastTask = task;
 			taskAssigns.Clear();
 			if( task != null ) {
-				foreach( MSProject.Assignment assn in task.Assignments ) {
-					taskAssigns.Add(assn.ResourceUniqueID, assn);
+				foreach( MSProject.Assignment a in task.Assignments ) {
+					taskAssigns.Add(a.ResourceUniqueID, a);
 				}
 			}
 		}

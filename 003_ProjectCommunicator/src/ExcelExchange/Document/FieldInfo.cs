@@ -107,7 +107,7 @@ namespace ProjectCommunicator.ExcelExchange.Document
         /// </summary>
         public static Types GetFieldType(Enum nativeType)
         {
-            var ftype = FieldDataTypeEnum.pjFieldTypeSentinelValue;
+            var ftype = FieldDataTypeEnum.Unknown;
 
             if (nativeType.GetType() == typeof(PjField))
                 ftype = TaskHelper.GetFieldType((PjField)nativeType);
@@ -116,30 +116,30 @@ namespace ProjectCommunicator.ExcelExchange.Document
 
             switch (ftype)
             {
-                case FieldDataTypeEnum.pjFieldTypeBoolean:
+                case FieldDataTypeEnum.Flag:
                     return Types.Flag;
 
-                case FieldDataTypeEnum.pjFieldTypeCost:
+                case FieldDataTypeEnum.Cost:
                     return Types.Cost;
 
-                case FieldDataTypeEnum.pjFieldTypeNumber:
+                case FieldDataTypeEnum.Number:
                     return Types.Number;
 
-                case FieldDataTypeEnum.pjFieldTypeString:
+                case FieldDataTypeEnum.Text:
                     return Types.Text;
 
-                case FieldDataTypeEnum.pjFieldTypeDate:
-                case FieldDataTypeEnum.pjFieldTypeStartDate:
-                case FieldDataTypeEnum.pjFieldTypeFinishDate:
+                case FieldDataTypeEnum.Date:
+                case FieldDataTypeEnum.Start:
+                case FieldDataTypeEnum.Finish:
                     return Types.Date;
 
-                case FieldDataTypeEnum.pjFieldTypeDuration:
+                case FieldDataTypeEnum.Duration:
                     return Types.Duration;
 
-                case FieldDataTypeEnum.pjFieldTypePercent:
+                case FieldDataTypeEnum.Percent:
                     return Types.Percent;
 
-                case FieldDataTypeEnum.pjFieldTypeWork:
+                case FieldDataTypeEnum.Work:
                     return Types.Work;
 
                 // Types that are not mapped, including the sentinel, are treated as Text.

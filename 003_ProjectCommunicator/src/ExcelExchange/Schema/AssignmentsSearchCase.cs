@@ -1,4 +1,3 @@
-using PlanBridge;
 using System.Xml.Serialization;
 
 namespace ProjectCommunicator.ExcelExchange.Schema

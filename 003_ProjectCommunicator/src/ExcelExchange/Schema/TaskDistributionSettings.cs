@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Office.Interop.MSProject;
-using ProjectCommunicator.Analysis;
 using System.Xml.Serialization;
 
 namespace ProjectCommunicator.ExcelExchange.Schema

@@ -278,14 +278,15 @@ namespace ProjectCommunicator.ExcelExchange.Workflow
                                         // are still removed.
                                         if (exType.EmailSearchSettings != null)
                                         {
-                                            results = ExportManager.ExportWithSchema(proj, schema, exType, sentDocs);
+                                            results = ProjectCommunicator.ExportManager.ExportWithSchema(proj, schema, exType, sentDocs);
                                         }
                                     }
                                     else
                                     {
                                         results = exportWithSchema(proj, schema, document.BaseFilePath, sentDocs);
                                     }
-                                    ExportedDocumentTracker.Instance.AddDocuments(results);
+                                    if (results != null)
+                                        ExportedDocumentTracker.Instance.AddDocuments(results);
                                     // remove previously sent documents that were never imported
                                     foreach (ExportedDocument sentDoc in sentDocs)
                                     {
@@ -339,13 +340,13 @@ namespace ProjectCommunicator.ExcelExchange.Workflow
             try
             {
                 DialogResult dr = MessageBox.Show(Workflow.TxtWorkflow.ConfirmDelete, Workflow.TxtWorkflow.ConfirmDelete_Hdr, MessageBoxButtons.YesNoCancel);
-                // Yes removes only the tracker entries. No also deletes the files. Cancel does
+                // Yes also deletes the files. No removes only the tracker entries. Cancel does
                 // nothing.
                 if (dr != DialogResult.Cancel)
                 {
                     foreach (ExportedDocument doc in docs)
                     {
-                        if ((dr == DialogResult.No) && (doc.FilePath != null))
+                        if ((dr == DialogResult.Yes) && (doc.FilePath != null))
                         {
                             try
                             {

@@ -88,7 +88,7 @@ namespace ProjectCommunicator.Smeta.ARPS
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return records.GetEnumerator();
+            return records.Concat(new Record[] { null }).GetEnumerator();
         }
 
         /// <summary>

@@ -117,7 +117,7 @@ namespace ProjectCommunicator.Smeta.ARPS
                         this.rec = new Chapter(ref fields);
                         this.firstTaskRead = false;
                         break;
-                    case (int)RecordTypes.Resource:
+                    case (int)RecordTypes.Res:
                         this.rec = new Resource(ref fields);
                         break;
                     case (int)RecordTypes.Task:
@@ -126,7 +126,7 @@ namespace ProjectCommunicator.Smeta.ARPS
                         this.rec = new Task(ref fields, firstTaskRead);
                         this.firstTaskRead = true;
                         break;
-                    case (int)RecordTypes.DocumentID:
+                    case (int)RecordTypes.DocID:
                         this.rec = new DocumentID(ref fields);
                         currentDoc = (DocumentID)rec;
                         break;

@@ -74,9 +74,9 @@ public class Resource : Record {
 	static string[] resTypeNames = new string[4];
 	internal static string[] TypeNames {
 		get {
-			resTypeNames[0] = ProjectCommunicator.Smeta.TxtGeneral.ResGroup_Salary;
-			resTypeNames[1] = ProjectCommunicator.Smeta.TxtGeneral.ResGroup_Machinery;
-			resTypeNames[2] = ProjectCommunicator.Smeta.TxtGeneral.ResGroup_Material;
+			resTypeNames[0] = ProjectCommunicator.TxtGeneral.ResGroup_Salary;
+			resTypeNames[1] = ProjectCommunicator.TxtGeneral.ResGroup_Machinery;
+			resTypeNames[2] = ProjectCommunicator.TxtGeneral.ResGroup_Material;
 			return resTypeNames;
 		}
 	}
