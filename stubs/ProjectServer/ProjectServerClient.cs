@@ -19,7 +19,7 @@ namespace Microsoft.ProjectServer.Client
 			if (Loaded.Contains(CustomFields))
 			{
 				CustomFields.Clear();
-				CustomFields.AddRange(StandInServer.Fields(null).Select(f => new CustomField
+				CustomFields.AddRange(StandInServer.Fields(StandInServer.Site(new System.Uri(Url.TrimEnd('/')), ""), null).Select(f => new CustomField
 				{
 					Id = (int)f.Attribute("Id"),
 					Name = (string)f.Attribute("Name"),

@@ -41,7 +41,7 @@ namespace SvcCustomFields
 			var ds = new CustomFieldDataSet();
 			string entity = EntityCollection.Entities.All.FirstOrDefault(e => new Guid(e.UniqueId) == entityUid)?.Name;
 			if (entity != null)
-				ds.CustomFields.AddRange(StandInServer.Fields(entity).Select(f => new CustomFieldDataSet.CustomFieldsRow
+				ds.CustomFields.AddRange(StandInServer.Fields(StandInServer.Site(Endpoint.Address.Uri, "/_vti_bin/PSI/ProjectServer.svc"), entity).Select(f => new CustomFieldDataSet.CustomFieldsRow
 				{
 					MD_PROP_ID = (int)f.Attribute("Id"),
 					MD_PROP_NAME = (string)f.Attribute("Name"),

@@ -19,9 +19,9 @@ namespace ProjectServer
 		internal static XElement Site(Uri uri, string path) =>
 			data.Elements("Site").FirstOrDefault(s => new Uri(((string)s.Attribute("Url")).TrimEnd('/') + path) == uri);
 
-		/// <summary>The fields of one entity (Task, Resource), or of all when entity is null.</summary>
-		internal static IEnumerable<XElement> Fields(string entity) =>
-			data.Elements("Field").Where(f => entity == null || (string)f.Attribute("Entity") == entity);
+		/// <summary>The fields a site holds of one entity (Task, Resource), or of all when entity is null.</summary>
+		internal static IEnumerable<XElement> Fields(XElement site, string entity) =>
+			site.Elements("Field").Where(f => entity == null || (string)f.Attribute("Entity") == entity);
 
 		internal static CustomField.Type Type(XElement field) =>
 			(CustomField.Type)Enum.Parse(typeof(CustomField.Type), (string)field.Attribute("Type"));

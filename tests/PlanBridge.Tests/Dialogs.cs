@@ -4,6 +4,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
+// The add-in keeps its state in statics and opens modal dialogs, so tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// Answers the modal dialogs a test's action opens. Run(action, handlers) runs the action on the
 /// test's thread; each dialog that opens meanwhile (a form, a message box, a file dialog) goes to

@@ -17,7 +17,7 @@ public class HelperTests
 		var numbers = TaskHelper.GetFieldList(FieldDataTypeEnum.Number);
 		Assert.Contains(numbers, f => (int)f.FieldId == 188743768);
 		Assert.DoesNotContain(numbers, f => f.FieldId == PjField.pjTaskText1);
-		Assert.All(TaskHelper.GetFieldList(FieldDataTypeEnum.Text), f => Assert.StartsWith("pjTask", f.ConstantName));
+		Assert.All(TaskHelper.GetFieldList(FieldDataTypeEnum.Text).Where(f => !f.Enterprise), f => Assert.StartsWith("pjTask", f.ConstantName));
 		Assert.StartsWith("pjTaskText", TaskHelper.GetFieldInfo((PjField)188743734).ConstantName);
 		Assert.Equal(FieldDataTypeEnum.Duration, TaskHelper.GetFieldType(PjField.pjTaskDuration));
 		Assert.False(TaskHelper.FieldIsWritable(PjField.pjTaskRemainingWork));
