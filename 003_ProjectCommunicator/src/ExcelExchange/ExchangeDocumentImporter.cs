@@ -206,6 +206,10 @@ namespace ProjectCommunicator.ExcelExchange
                         var resType = field.Value == null ? TxtExcel.SSWriter_WorkRes : field.Value.ToString();
                         mspValue = resType == TxtExcel.SSWriter_MaterialRes ? PjResourceTypes.pjResourceTypeMaterial : (resType == TxtExcel.SSWriter_WorkRes ? PjResourceTypes.pjResourceTypeWork : PjResourceTypes.pjResourceTypeCost);
                     }
+                    // An empty cell leaves the field as it is, as for tasks and assignments (a new
+                    // resource's empty Name cell would otherwise clear the name given for it).
+                    if (mspValue == null)
+                        continue;
 
                     try
                     {

@@ -391,7 +391,7 @@ namespace ProjectCommunicator.ExcelExchange
                     if (ef.TimescaledArea.RequestedDataType != null)
                     {
                         tsdNum++;
-                        if (ef.TimescaledArea.ShowDeviation)
+                        if (ef.TimescaledArea.ShowDeviation && ef.TimescaledArea.ReportedDataType != null)
                             tsdNum++; // для отклонений
                     }
                     foreach (var subPeriod in ef.TimescaledArea.SubPeriods)
