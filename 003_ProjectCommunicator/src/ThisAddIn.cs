@@ -26,10 +26,17 @@ namespace ProjectCommunicator
 
 			PBApp.Init( application );
 
-			// What the parts need loaded at start.
+			// What the parts need loaded at start; a part that fails to load doesn't stop the others.
 			try
 			{
 				ResColumns.SettingsManager.Load();
+			}
+			catch (Exception ex)
+			{
+				PBApp.HandleCommonException( ex );
+			}
+			try
+			{
 				ExcelExchange.ExchangeSchemasManager.LoadSchemas();
 			}
 			catch (Exception ex)

@@ -19,12 +19,16 @@ namespace ProjectCommunicator.ExcelExchange
         private void applyControlResources(ComponentResourceManager resources, Control control, string name, bool setShowHelp = true)
         {
             resources.ApplyResources(control, name);
-            this.formErrors.SetError(control, resources.GetString(name + ".Error"));
             this.helpProvider1.SetHelpKeyword(control, resources.GetString(name + ".HelpKeyword"));
             this.helpProvider1.SetHelpNavigator(control, (HelpNavigator)resources.GetObject(name + ".HelpNavigator"));
             this.helpProvider1.SetHelpString(control, resources.GetString(name + ".HelpString"));
-            this.formErrors.SetIconAlignment(control, (ErrorIconAlignment)resources.GetObject(name + ".IconAlignment"));
-            this.formErrors.SetIconPadding(control, (int)resources.GetObject(name + ".IconPadding"));
+            // Mono's ErrorProvider puts its icon into the parent, which a TabControl refuses for its pages.
+            if (!(control is TabPage))
+            {
+                this.formErrors.SetError(control, resources.GetString(name + ".Error"));
+                this.formErrors.SetIconAlignment(control, (ErrorIconAlignment)resources.GetObject(name + ".IconAlignment"));
+                this.formErrors.SetIconPadding(control, (int)resources.GetObject(name + ".IconPadding"));
+            }
             control.Name = name;
             if (setShowHelp)
             {

@@ -533,7 +533,7 @@ namespace ProjectCommunicator.ExcelExchange {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Лист &apos;Ресурсы&apos;.
+        ///   Looks up a localized string similar to Ресурсы.
         /// </summary>
         internal static string SSWriter_ResourceSheet {
             get {
@@ -569,7 +569,7 @@ namespace ProjectCommunicator.ExcelExchange {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Лист &apos;Использование задач&apos;.
+        ///   Looks up a localized string similar to Использование задач.
         /// </summary>
         internal static string SSWriter_TaskUsageSheet {
             get {
