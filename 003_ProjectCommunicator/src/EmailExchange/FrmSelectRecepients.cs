@@ -2,12 +2,32 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using ProjectCommunicator.ExcelExchange;
 
 namespace ProjectCommunicator.EmailExchange
 {
 	public partial class FrmSelectRecepients : Form
 	{
+		public enum EmailSearchTypes
+		{
+			FromScenario,
+			Fixed
+		}
+
+		public class EmailSearchInfo
+		{
+			private EmailSearchTypes emailSearchType;
+			private string[] emails = new string[0];
+
+			public EmailSearchInfo(EmailSearchTypes emailSearchType, string[] emails)
+			{
+				this.emailSearchType = emailSearchType;
+				this.emails = emails;
+			}
+
+			public EmailSearchTypes EmaiSearchType { get { return emailSearchType; } }
+			public string[] Emails { get { return emails; } }
+		}
+
 		public FrmSelectRecepients()
 		{
 			InitializeComponent();
@@ -17,7 +37,7 @@ namespace ProjectCommunicator.EmailExchange
 		/// Built fresh from the controls on every read; Emails is filled even when the type is
 		/// FromScenario.
 		/// </summary>
-		public EmailSearchInfo Value { get { return new EmailSearchInfo(emailSearchType, emails); } }
+		public ExcelExchange.EmailSearchInfo Value { get { return new ExcelExchange.EmailSearchInfo(emailSearchType, emails); } }
 
 		private string[] emails
 		{
@@ -30,14 +50,14 @@ namespace ProjectCommunicator.EmailExchange
 			}
 		}
 
-		private EmailSearchTypes emailSearchType
+		private ExcelExchange.EmailSearchTypes emailSearchType
 		{
 			get
 			{
 				if (fixedEmails.Checked)
-					return EmailSearchTypes.Fixed;
+					return ExcelExchange.EmailSearchTypes.Fixed;
 				else
-					return EmailSearchTypes.FromScenario;
+					return ExcelExchange.EmailSearchTypes.FromScenario;
 			}
 		}
 
