@@ -15,6 +15,25 @@ public class EnterpriseFieldsTests
 		return app;
 	}
 
+	/// <summary>Starts on the Project Online site with Project Online enabled for the one user and the given password.</summary>
+	static ProjectCommunicator.ThisAddIn startOnline(string password, params System.Action<System.Windows.Forms.Form>[] dialogs)
+	{
+		ProjectOnlineSettings online = MainSettingsManager.Settings.ProjectOnline;
+		online.Enabled = true;
+		online.Username = "pm@tenant.projectonline.test";
+		online.Password = password;
+		ProjectCommunicator.ThisAddIn addIn = null;
+		try
+		{
+			Dialogs.Run(() => addIn = StartTests.Start(onServer("https://tenant.projectonline.test/sites/pwa")), dialogs);
+		}
+		finally
+		{
+			online.Enabled = false;
+		}
+		return addIn;
+	}
+
 	static ClientField taskField(int id)
 	{
 		return TaskHelper.GetFieldList(null, true).FirstOrDefault(f => (int)f.FieldId == id);
@@ -33,18 +52,7 @@ public class EnterpriseFieldsTests
 	[Fact]
 	public void ProjectOnlineAddsTheFieldsWhenTheServerRefuses()
 	{
-		ProjectOnlineSettings online = MainSettingsManager.Settings.ProjectOnline;
-		online.Enabled = true;
-		online.Username = "pm@tenant.projectonline.test";
-		online.Password = "Online-2024";
-		try
-		{
-			StartTests.Start(onServer("https://tenant.projectonline.test/sites/pwa"));
-		}
-		finally
-		{
-			online.Enabled = false;
-		}
+		startOnline("Online-2024");
 
 		Assert.True(taskField(190873610).Enterprise);
 		Assert.Equal("Region", ResourceHelper.GetFieldName((PjField)205553670));
@@ -53,21 +61,8 @@ public class EnterpriseFieldsTests
 	[Fact]
 	public void WrongProjectOnlineCredentialsGiveAWarningAndTheStartGoesOn()
 	{
-		ProjectOnlineSettings online = MainSettingsManager.Settings.ProjectOnline;
-		online.Enabled = true;
-		online.Username = "pm@tenant.projectonline.test";
-		online.Password = "wrong";
 		string warning = null;
-		ProjectCommunicator.ThisAddIn addIn = null;
-		try
-		{
-			Dialogs.Run(() => addIn = StartTests.Start(onServer("https://tenant.projectonline.test/sites/pwa")),
-				f => { warning = Dialogs.Text(f); Dialogs.Click(f, "OK"); });
-		}
-		finally
-		{
-			online.Enabled = false;
-		}
+		ProjectCommunicator.ThisAddIn addIn = startOnline("wrong", f => { warning = Dialogs.Text(f); Dialogs.Click(f, "OK"); });
 
 		Assert.Contains("Project Online", warning);
 		Assert.NotNull(addIn.Ribbon);

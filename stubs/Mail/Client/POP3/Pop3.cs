@@ -7,6 +7,9 @@ namespace Limilabs.Client.POP3
 {
     public class Pop3 : ClientBase<Pop3Client>
     {
+        // The message UIDs of this session, in server order; a message's index is its place here.
+        IList<string> uids;
+
         public Pop3() : base(new Pop3Client())
         {
         }
@@ -18,7 +21,7 @@ namespace Limilabs.Client.POP3
 
         public IList<string> GetAll()
         {
-            return Run(() => client.GetMessageUids());
+            return uids = Run(() => client.GetMessageUids());
         }
 
         // Returns the message as it is stored on the server (eml bytes).
@@ -27,7 +30,7 @@ namespace Limilabs.Client.POP3
             return Run(() =>
             {
                 using (var eml = new MemoryStream())
-                using (var stream = client.GetStream(client.GetMessageUids().IndexOf(uid)))
+                using (var stream = client.GetStream((uids ?? client.GetMessageUids()).IndexOf(uid)))
                 {
                     stream.CopyTo(eml);
                     return eml.ToArray();
