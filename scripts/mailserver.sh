@@ -2,14 +2,14 @@
 # Local mail server for PlanBridge runs and tests (Debian packages exim4-daemon-light + dovecot-pop3d).
 #   SMTP  127.0.0.1:2525  exim4, AUTH PLAIN and LOGIN, no TLS; a login is needed to send
 #   POP3  127.0.0.1:1110  dovecot, plain-text login, no TLS
-#   Mailbox: user planbridge, password planbridge, address planbridge@localhost
-#   Every recipient (any address, any domain) is delivered to that one mailbox; the
-#   Envelope-to header of each message tells which address it was sent to.
+#   Mailbox: user planbridge, password planbridge, address planbridge@localhost (any domain);
+#   POP3 serves it, and it holds only mail to planbridge@...
 #   Mailbox files (Maildir): /var/mail/planbridge/new (unread), /var/mail/planbridge/cur (read by POP3)
+#   Mail to any other address is kept in a Maildir of its own: /var/mail/outbox/<address>/new
 #   Config and credentials: /etc/planbridge-mail/; logs: /var/log/exim4/planbridge-mainlog, /var/log/planbridge-dovecot.log
 # Run as root: bash scripts/mailserver.sh  (installs what is missing, (re)starts both daemons, waits for the ports).
 set -e
-CONF=/etc/planbridge-mail MAILDIR=/var/mail/planbridge
+CONF=/etc/planbridge-mail MAILDIR=/var/mail/planbridge OUTBOX=/var/mail/outbox
 dpkg -s exim4-daemon-light dovecot-pop3d >/dev/null 2>&1 || {
   apt-get update -q
   DEBIAN_FRONTEND=noninteractive apt-get install -y -q --no-install-recommends exim4-daemon-light dovecot-pop3d
@@ -17,6 +17,7 @@ dpkg -s exim4-daemon-light dovecot-pop3d >/dev/null 2>&1 || {
 id planbridge >/dev/null 2>&1 || useradd -M -d $MAILDIR -s /usr/sbin/nologin planbridge
 install -d -m 755 $CONF
 install -d -o planbridge -g planbridge -m 700 $MAILDIR
+install -d -o planbridge -g planbridge -m 755 $OUTBOX
 install -d -o Debian-exim -g Debian-exim /run/exim4
 echo 'planbridge:planbridge' > $CONF/passwd
 cat > $CONF/exim.conf <<END
@@ -37,9 +38,14 @@ acl_rcpt:
   deny   message = authentication required
 
 begin routers
-everyone:
+manager:
   driver = accept
+  local_parts = planbridge
   transport = mailbox
+others:
+  driver = accept
+  caseful_local_part
+  transport = outbox
 
 begin transports
 mailbox:
@@ -52,6 +58,14 @@ mailbox:
   delivery_date_add
   user = planbridge
   mode = 0600
+# a pipe, as exim refuses the address (tainted data) in a transport's file name
+outbox:
+  driver = pipe
+  command = /bin/sh $CONF/outbox.sh
+  envelope_to_add
+  return_path_add
+  delivery_date_add
+  user = planbridge
 
 begin retry
 *  *  F,1h,1m
@@ -69,6 +83,11 @@ login:
   server_prompts = Username:: : Password::
   server_condition = \${lookup{\$auth1}lsearch{$CONF/passwd}{\${if eq{\$value}{\$auth2}}}}
   server_set_id = \$auth1
+END
+# Maildir delivery of one message (stdin) to $OUTBOX/<address>; exim passes the address in the environment
+cat > $CONF/outbox.sh <<'END'
+d="/var/mail/outbox/$LOCAL_PART@$DOMAIN" f="$(date +%s).$$.localhost"
+umask 022 && mkdir -p "$d/tmp" "$d/new" "$d/cur" && cat > "$d/tmp/$f" && mv "$d/tmp/$f" "$d/new/$f"
 END
 cat > $CONF/dovecot.conf <<END
 protocols = pop3

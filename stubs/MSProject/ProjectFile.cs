@@ -102,8 +102,8 @@ namespace Microsoft.Office.Interop.MSProject
 				var r = new Resource(p, (int)re.Attribute("UID"), (string)re.Attribute("Name"))
 				{
 					Type = (PjResourceTypes)Enum.Parse(typeof(PjResourceTypes), (string)re.Attribute("Type")),
-					StandardRate = (double)re.Attribute("Rate"), Initials = (string)re.Attribute("Initials"), Code = (string)re.Attribute("Code"),
-					Group = (string)re.Attribute("Group"), EMailAddress = (string)re.Attribute("Email"), MaterialLabel = (string)re.Attribute("Label"),
+					StandardRate = (double)re.Attribute("Rate"), Initials = (string)re.Attribute("Initials") ?? "", Code = (string)re.Attribute("Code") ?? "",
+					Group = (string)re.Attribute("Group") ?? "", EMailAddress = (string)re.Attribute("Email") ?? "", MaterialLabel = (string)re.Attribute("Label") ?? "",
 				};
 				readFields(re, r.fields);
 				p.resourceList.Add(r);

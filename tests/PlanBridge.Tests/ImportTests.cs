@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ProjectCommunicator.ExcelExchange;
 using ProjectCommunicator.ExcelExchange.Schema;
 using Xunit;
 using MSP = Microsoft.Office.Interop.MSProject;
@@ -54,6 +55,27 @@ public class ImportTests
 		Assert.True(tracked.Single(d => d.Recepient == "Ivanov").Returned > DateTime.MinValue);
 		Assert.True(tracked.Single(d => d.Recepient == "Ivanov").LastImported > DateTime.MinValue);
 		Assert.Equal(DateTime.MinValue, tracked.Single(d => d.Recepient == "Petrov").LastImported);
+	}
+
+	[Fact]
+	public void MaterialAmountsComeBackAsExportWroteThem()
+	{
+		var host = new ExchangeHost();
+		MSP.Resource brick = host.Project.Resources.Add("Brick");
+		brick.Type = MSP.PjResourceTypes.pjResourceTypeMaterial;
+		MSP.Assignment bricks = host.Task("Build").Assignments.Add(host.Task("Build").ID, brick.ID, 500);
+		var schema = new ExchangeSchema("Amounts")
+		{
+			Fields = new[] { new FieldSettings("Work", MSP.PjField.pjTaskWork, false, false) },
+			AssignmentsData = new AssignmentsDataSettings { ShowFields = true },
+		};
+		ExchangeSchemasManager.Schemas.Add(schema);
+		host.Export(schema);
+		ExchangeHost.Edit(host.File("Plan.xlsx"), 0);
+		Import(host, host.File("Plan.xlsx"), f => Dialogs.Click(f, "OK"));
+
+		Assert.Equal(500.0, (double)bricks.Work);
+		Assert.Equal(2 * 480.0, (double)host.Assignment("Build").Work);
 	}
 
 	[Fact]

@@ -13,13 +13,13 @@ using ProjectCommunicator.Settings;
 using Xunit;
 
 /// <summary>
-/// Send by e-mail against the local mail server (scripts/mailserver.sh): every address lands in the one
-/// mailbox, so messages are told apart by recipient addresses of the test's own.
+/// Send by e-mail against the local mail server (scripts/mailserver.sh): mail to the manager lands in his
+/// mailbox, mail to any other address in a folder of its own under the outbox.
 /// </summary>
 [Collection("Dialogs")]
 public class MailTests
 {
-	internal const string Maildir = "/var/mail/planbridge/";
+	internal const string Maildir = "/var/mail/planbridge/", Outbox = "/var/mail/outbox/", Manager = "planbridge@localhost";
 	internal static readonly Action<Form> ok = f => Dialogs.Click(f, "OK");
 
 	/// <summary>The exchange host with the e-mail settings on the local server; its workers get names and
@@ -43,7 +43,7 @@ public class MailTests
 		{
 			SendingEnabled = sendingEnabled,
 			ReceivingEnabled = true,
-			Sending = new SendingSettings { Protocol = "smtp", Server = "127.0.0.1", Port = 2525, Login = "planbridge", Password = password, FromAddress = "planbridge@localhost" },
+			Sending = new SendingSettings { Protocol = "smtp", Server = "127.0.0.1", Port = 2525, Login = "planbridge", Password = password, FromAddress = Manager },
 			Receiving = new ReceivingSettings { Protocol = "pop3", Server = "127.0.0.1", Port = 1110, Login = "planbridge", Password = "planbridge" },
 		};
 	}
@@ -80,13 +80,15 @@ public class MailTests
 		Dialogs.Run(() => host.AddIn.Ribbon.OnAction("SendByEmail"), new[] { ExchangeHost.Choose(schema), recipients }.Concat(then).ToArray());
 	}
 
-	/// <summary>The messages delivered to an address, waiting up to 10 s for the expected number.</summary>
-	internal static List<MimeMessage> Inbox(string address, int expected = 1)
+	/// <summary>The messages delivered to an address (from one sender, if given), waiting up to 10 s for the
+	/// expected number.</summary>
+	internal static List<MimeMessage> Inbox(string address, int expected = 1, string from = null)
 	{
+		string dir = address == Manager ? Maildir : Outbox + address + "/";
 		List<MimeMessage> found = null;
 		for (int i = 0; i < 50 && (found == null || found.Count < expected); i++, Thread.Sleep(200))
-			found = Directory.GetFiles(Maildir + "new").Concat(Directory.GetFiles(Maildir + "cur"))
-				.Select(f => MimeMessage.Load(f)).Where(m => m.To.Mailboxes.Any(a => a.Address == address)).ToList();
+			found = new[] { "new", "cur" }.Where(d => Directory.Exists(dir + d)).SelectMany(d => Directory.GetFiles(dir + d))
+				.Select(f => MimeMessage.Load(f)).Where(m => from == null || m.From.Mailboxes.Any(a => a.Address == from)).ToList();
 		return found;
 	}
 

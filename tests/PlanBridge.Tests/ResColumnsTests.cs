@@ -96,6 +96,30 @@ public class ResColumnsTests
 	}
 
 	[Fact]
+	public void ColumnWithNoFieldIsRefusedAndTheDialogStaysOpen()
+	{
+		Project p = start();
+		Task dig = p.Tasks.Add("Dig");
+		PBApp.MSPApp.SelectedItem = dig.Assignments.Add(dig.ID, resource(p, "V1", "Vol", material).ID);
+		string error = null;
+		bool closed = false, closedByOk = false;
+
+		Dialogs.Run(() => ribbon.OnAction("CreateColumn"), f =>
+		{
+			f.FormClosed += (s, e) => closed = true;
+			Dialogs.Find<ComboBox>(f, "dataTypeCombo").SelectedIndex = 0;
+			Dialogs.Click(f, "OK");
+			error = SchemaTests.Error(f, Dialogs.Find<ComboBox>(f, "fieldCombo"));
+			closedByOk = closed;
+			if (!closed)
+				Dialogs.Find<Button>(f, "cancelButton").PerformClick();
+		});
+
+		Assert.False(closedByOk);
+		Assert.Equal(text("Edit_FieldNotSelected"), error);
+	}
+
+	[Fact]
 	public void AddColumnsToTableAddsOnlyTheFieldsTheTableLacks()
 	{
 		Project p = start(column("Volume", number1, "Vol", ColumnIdentificationModes.ByGroup, ColumnDirections.AssignmentToTask, AssignmentDataTypes.Work),

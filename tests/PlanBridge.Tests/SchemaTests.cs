@@ -72,6 +72,12 @@ public class SchemaTests
 			new[] { later(f => { act(f); click(f, "closeButton"); }) }.Concat(dialogs).ToArray());
 	}
 
+	/// <summary>The error a form's ErrorProvider (formErrors) shows beside a control.</summary>
+	internal static string Error(Form f, Control c)
+	{
+		return ((ErrorProvider)f.GetType().GetField("formErrors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).GetError(c);
+	}
+
 	static void pick(Form f, string schema, string button)
 	{
 		var list = find<ListBox>(f, "schemasList");
@@ -192,15 +198,18 @@ public class SchemaTests
 	public void SchemaWithNoNameIsRefused()
 	{
 		string error = null;
+		bool closed = false, closedByOk = false;
 		manage(f => click(f, "createButton"), f =>
 		{
+			f.FormClosed += (s, e) => closed = true;
 			find<TextBox>(f, "nameText").Text = "  ";
 			click(f, "okButton");
-			var errors = (ErrorProvider)f.GetType().GetField("formErrors", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
-			error = errors.GetError(find<TextBox>(f, "nameText"));
-			Assert.Equal(DialogResult.None, f.DialogResult);
-			click(f, "cancelButton");
+			error = Error(f, find<TextBox>(f, "nameText"));
+			closedByOk = closed;
+			if (!closed)
+				click(f, "cancelButton");
 		});
+		Assert.False(closedByOk);
 		Assert.Equal(txt.GetString("SS_SetSchemaName"), error);
 		Assert.Equal(2, saved().Length);
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using MailKit.Net.Pop3;
@@ -59,14 +60,14 @@ public class WorkflowTests
 	{
 		ExchangeHost host = MailTests.Host();
 		SkipMailSoFar();
-		string a = MailTests.Address("a"), replyTo = MailTests.Address("reply");
+		string a = MailTests.Address("a");
 		MailTests.Send(host, MailTests.Durations(), MailTests.To(a), ok);
 		ExportedDocument sent = host.Tracked().Single();
 		string edited = MailTests.Save(MailTests.Inbox(a).Single().Attachments.Single());
 		ExchangeHost.Edit(edited, 0, ("F9", 5));
 		var reply = new MimeMessage { Subject = "Re: plan" };
 		reply.From.Add(MailboxAddress.Parse(a));
-		reply.To.Add(MailboxAddress.Parse(replyTo));
+		reply.To.Add(MailboxAddress.Parse(MailTests.Manager));
 		var body = new BodyBuilder { TextBody = "Done." };
 		body.Attachments.Add(sent.FileName, File.ReadAllBytes(edited));
 		reply.Body = body.ToMessageBody();
@@ -76,7 +77,7 @@ public class WorkflowTests
 			smtp.Authenticate("planbridge", "planbridge");
 			smtp.Send(reply);
 		}
-		MailTests.Inbox(replyTo);
+		MailTests.Inbox(MailTests.Manager, from: a);
 
 		Documents(host, f =>
 		{
@@ -122,6 +123,23 @@ public class WorkflowTests
 		Assert.Equal(2, docs.Length);
 		Assert.All(docs, d => Assert.Equal(d.DocumentGuid, ExchangeHost.Read(d.FilePath).Properties.DocumentGuid));
 		Assert.Equal(docs.Select(d => d.DocumentGuid).OrderBy(g => g), host.Tracked().Select(d => d.DocumentGuid).OrderBy(g => g));
+	}
+
+	[Fact]
+	public void ReexportOfAFixedAddressPackageAfterARestartGoesToTheSameAddresses()
+	{
+		ExchangeHost host = MailTests.Host();
+		string a = MailTests.Address("a"), b = MailTests.Address("b");
+		MailTests.Send(host, ExchangeHost.Schema(), MailTests.To(a + "; " + b), ok);
+		ExportedDocument[] sent = host.Tracked().ToArray();
+		// The host starts again: the tracker reads DocumentTracking.xml anew.
+		typeof(ExportedDocument).Assembly.GetType("ProjectCommunicator.ExcelExchange.ExportedDocumentTracker")
+			.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+
+		Documents(host, Click("repeatExportButton", sent[0]), ok);
+
+		Assert.All(new[] { a, b }, address => Assert.Equal(2, MailTests.Inbox(address, 2).Count));
+		Assert.Equal(sent.Select(d => d.DocumentGuid).OrderBy(g => g), host.Tracked().Select(d => d.DocumentGuid).OrderBy(g => g));
 	}
 
 	[Fact]

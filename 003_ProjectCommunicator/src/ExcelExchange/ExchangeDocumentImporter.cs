@@ -545,10 +545,10 @@ namespace ProjectCommunicator.ExcelExchange
                     mspValue = ApplicationHelper.UnitsToMinutes((double)mspValue, project.DefaultDurationUnits, project);
                     break;
                 case FieldInfo.Types.Work:
-                    // For cost resource assignments, work is left unconverted, because their work
-                    // values are not time based. With no resource type given, as for tasks, the
+                    // For material and cost resource assignments, work is left unconverted, because their
+                    // work values are not time based. With no resource type given, as for tasks, the
                     // value is always converted.
-                    if (assnType == null || assnType == PjResourceTypes.pjResourceTypeWork || assnType == PjResourceTypes.pjResourceTypeMaterial)
+                    if (assnType == null || assnType == PjResourceTypes.pjResourceTypeWork)
                     {
                         mspValue = ApplicationHelper.UnitsToMinutes((double)mspValue, project.DefaultWorkUnits, project);
                     }

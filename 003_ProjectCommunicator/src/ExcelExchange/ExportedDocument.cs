@@ -200,10 +200,6 @@ namespace ProjectCommunicator.ExcelExchange
         {
         }
 
-        /// <summary>
-        /// The values are set only here; the read-only properties are not restored when the type is
-        /// deserialized.
-        /// </summary>
         public EmailSearchInfo(EmailSearchTypes emailSearchType, string[] emails)
         {
             this.emailSearchType = emailSearchType;
@@ -215,6 +211,7 @@ namespace ProjectCommunicator.ExcelExchange
         public EmailSearchTypes EmailSearchType
         {
             get { return emailSearchType; }
+            set { emailSearchType = value; }
         }
 
         private string[] emails = new string[0];
@@ -222,6 +219,7 @@ namespace ProjectCommunicator.ExcelExchange
         public string[] Emails
         {
             get { return emails; }
+            set { emails = value; }
         }
     }
 }

@@ -163,7 +163,6 @@ namespace ProjectCommunicator.ExcelExchange
             // okButton
             // 
             applyControlResources(resources, this.okButton, "okButton");
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.UseVisualStyleBackColor = true;
             this.okButton.Click += new System.EventHandler(this.okButton_Click);
             // 

@@ -272,9 +272,8 @@ namespace ProjectCommunicator.ExcelExchange
         private void okButton_Click(object sender, EventArgs e)
         {
             schema.Name = nameText.Text.Trim();
-            // Names that are empty after trimming are refused. Setting DialogResult to None
-            // cancels the OK result that the button assigns, so the dialog stays open and shows
-            // the error.
+            // Names that are empty after trimming are refused: the dialog stays open and shows
+            // the error. The OK result is set only once the schema is written.
             if (schema.Name == string.Empty)
             {
                 formErrors.SetError(nameText, TxtExcel.SS_SetSchemaName);
@@ -463,6 +462,7 @@ namespace ProjectCommunicator.ExcelExchange
             }
 
             schema.AllowResFieldsImport = importResFieldsCheck.Checked;
+            DialogResult = DialogResult.OK;
         }
 
         /// <summary>

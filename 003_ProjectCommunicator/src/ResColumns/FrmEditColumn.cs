@@ -163,10 +163,11 @@ namespace ProjectCommunicator.ResColumns
 
         private void okButton_Click(object sender, EventArgs e)
         {
+            DialogResult result = DialogResult.OK;
             if (fieldCombo.SelectedItem == null)
             {
                 formErrors.SetError(fieldCombo, TxtResColumns.Edit_FieldNotSelected);
-                DialogResult = DialogResult.None;
+                result = DialogResult.None;
             }
             else
             {
@@ -175,7 +176,7 @@ namespace ProjectCommunicator.ResColumns
             if (dataTypeCombo.SelectedItem == null)
             {
                 formErrors.SetError(dataTypeCombo, TxtResColumns.Edit_DataTypeNotSelected);
-                DialogResult = DialogResult.None;
+                result = DialogResult.None;
             }
             else
             {
@@ -184,7 +185,7 @@ namespace ProjectCommunicator.ResColumns
             if (!byCodeRadio.Checked && !byGroupRadio.Checked)
             {
                 formErrors.SetError(identificationModeGroup, TxtResColumns.Edit_IdModeNotSelected);
-                DialogResult = DialogResult.None;
+                result = DialogResult.None;
             }
             else
             {
@@ -194,7 +195,7 @@ namespace ProjectCommunicator.ResColumns
                 if (resourceCombo.Text.Trim() == string.Empty)
                 {
                     formErrors.SetError(resourceCombo, TxtResColumns.Edit_EnterResource);
-                    DialogResult = DialogResult.None;
+                    result = DialogResult.None;
                 }
                 else
                 {
@@ -204,15 +205,15 @@ namespace ProjectCommunicator.ResColumns
             if (!assnToTaskRadio.Checked && !taskToAssnRadio.Checked)
             {
                 formErrors.SetError(directionGroup, TxtResColumns.Edit_SelectDirection);
-                DialogResult = DialogResult.None;
+                result = DialogResult.None;
             }
             else
             {
                 formErrors.SetError(directionGroup, string.Empty);
             }
-            // okButton has DialogResult OK, so the form closes after Click unless a check set
-            // None. The earlier checks all run first, so every missing input is flagged at once.
-            if (DialogResult != DialogResult.None)
+            // The form closes with OK only when no check set None. The earlier checks all run
+            // first, so every missing input is flagged at once.
+            if (result != DialogResult.None)
             {
                 // Values are written to the edited column before the direction and duplicate
                 // checks. A rejected OK therefore leaves them on the object passed in.
@@ -230,7 +231,7 @@ namespace ProjectCommunicator.ResColumns
                      column.AssignmentDataType == AssignmentDataTypes.MaterialLabel ||
                      column.AssignmentDataType == AssignmentDataTypes.WorkUntilStatusDate))
                 {
-                    DialogResult = DialogResult.None;
+                    result = DialogResult.None;
                     formErrors.SetError(dataTypeCombo, TxtResColumns.Edit_DirectionIncompatibleDataType);
                     formErrors.SetError(directionGroup, TxtResColumns.Edit_DirectionIncompatibleDataType);
                 }
@@ -239,7 +240,7 @@ namespace ProjectCommunicator.ResColumns
                     formErrors.SetError(dataTypeCombo, string.Empty);
                     formErrors.SetError(directionGroup, string.Empty);
                 }
-                if (DialogResult != DialogResult.None)
+                if (result != DialogResult.None)
                 {
                     // Only task-to-assignment columns can collide. A column with the same
                     // PjFieldId is skipped, so the column being edited does not match itself when
@@ -248,7 +249,7 @@ namespace ProjectCommunicator.ResColumns
                         c.IdentificationMode == column.IdentificationMode && c.ResourceId == column.ResourceId &&
                         c.AssignmentDataType == column.AssignmentDataType && c.PjFieldId != column.PjFieldId) > 0)
                     {
-                        DialogResult = DialogResult.None;
+                        result = DialogResult.None;
                         formErrors.SetError(identificationModeGroup, TxtResColumns.Edit_DuplicateColumn);
                         formErrors.SetError(dataTypeCombo, TxtResColumns.Edit_DuplicateColumn);
                         formErrors.SetError(directionGroup, TxtResColumns.Edit_DuplicateColumn);
@@ -262,7 +263,7 @@ namespace ProjectCommunicator.ResColumns
                         (c.AssignmentDataType == AssignmentDataTypes.Work && column.AssignmentDataType == AssignmentDataTypes.ActualWork)) &&
                         c.PjFieldId != column.PjFieldId) > 0)
                     {
-                        DialogResult = DialogResult.None;
+                        result = DialogResult.None;
                         formErrors.SetError(identificationModeGroup, TxtResColumns.Edit_PlannedActualWorkSimultaneous);
                         formErrors.SetError(dataTypeCombo, TxtResColumns.Edit_PlannedActualWorkSimultaneous);
                         formErrors.SetError(directionGroup, TxtResColumns.Edit_PlannedActualWorkSimultaneous);
@@ -274,6 +275,7 @@ namespace ProjectCommunicator.ResColumns
                     formErrors.SetError(directionGroup, string.Empty);
                 }
             }
+            DialogResult = result;
         }
 
         private void FrmEditColumn_HelpButtonClicked(object sender, CancelEventArgs e)

@@ -58,7 +58,6 @@ namespace ProjectCommunicator.Smeta
             // okButton
             // 
             okButton.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             okButton.Location = new System.Drawing.Point(142, 270);
             okButton.Name = "okButton";
             okButton.Size = new System.Drawing.Size(75, 23);

@@ -73,17 +73,18 @@ namespace ProjectCommunicator.Smeta
         }
 
         /// <summary>
-        /// The OK button has DialogResult.OK; setting None here keeps the dialog open while the
-        /// error is shown.
+        /// The dialog closes with OK only when the checks pass; otherwise it stays open and shows
+        /// the error.
         /// </summary>
         private void okButton_Click(object sender, EventArgs e)
         {
+            DialogResult result = DialogResult.OK;
             // проверка группы ресурса
             if (this.workVolResCheck.Checked && this.workVolResGroupTextBox.Text.Trim() == string.Empty)
             {
                 this.formErrors.SetError(
                     this.workVolResCheck, "Введите название группы, или отключите назначение объема");
-                this.DialogResult = DialogResult.None;
+                result = DialogResult.None;
             }
             else
             {
@@ -92,7 +93,7 @@ namespace ProjectCommunicator.Smeta
             }
             
             // записываем и закрываем
-            if (this.DialogResult != DialogResult.None)
+            if (result != DialogResult.None)
             {
                 SmetaSettings ss = SmetaSettingsManager.Settings;
 
@@ -125,6 +126,7 @@ namespace ProjectCommunicator.Smeta
                 }
                 SmetaSettingsManager.Save();
             }
+            this.DialogResult = result;
         }
 
         private void workVolFieldsCheck_CheckedChanged(object sender, EventArgs e)

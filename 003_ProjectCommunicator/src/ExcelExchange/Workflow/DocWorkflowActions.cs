@@ -71,14 +71,15 @@ namespace ProjectCommunicator.ExcelExchange.Workflow
                                             Directory.CreateDirectory(newDir);
                                         }
                                         int copyNumber = 0;
+                                        string firstFilePath = destFilePath;
                                         // Never overwrites an earlier return. Report.xlsx becomes
                                         // "Report (1).xlsx", then "Report (2).xlsx", until a free
                                         // name is found.
                                         while (File.Exists(destFilePath))
                                         {
                                             copyNumber++;
-                                            string newFileName = String.Format("{0} ({1}){2}", Path.GetFileNameWithoutExtension(destFilePath), copyNumber.ToString(), Path.GetExtension(destFilePath));
-                                            destFilePath = Path.GetDirectoryName(destFilePath) + Path.DirectorySeparatorChar + newFileName;
+                                            string newFileName = String.Format("{0} ({1}){2}", Path.GetFileNameWithoutExtension(firstFilePath), copyNumber.ToString(), Path.GetExtension(firstFilePath));
+                                            destFilePath = Path.GetDirectoryName(firstFilePath) + Path.DirectorySeparatorChar + newFileName;
                                         }
                                         File.Move(mailedDocument.FilePath, destFilePath);
                                         // FilePath is updated only after a successful move. If the

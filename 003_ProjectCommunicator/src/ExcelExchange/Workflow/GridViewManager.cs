@@ -48,7 +48,9 @@ namespace ProjectCommunicator.Utilities
 				item.Tag = row;
 				for (int i = 0; i < columns.Length; i++)
 				{
-					string text = Convert.ToString(properties[columns[i].PropertyName].GetValue(row));
+					object value = properties[columns[i].PropertyName].GetValue(row);
+					// A date not set yet shows as an empty cell.
+					string text = value is DateTime && (DateTime)value == DateTime.MinValue ? string.Empty : Convert.ToString(value);
 					if (i == 0)
 						item.Text = text;
 					else
