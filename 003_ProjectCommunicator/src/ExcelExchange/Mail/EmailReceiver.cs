@@ -170,12 +170,12 @@ namespace ProjectCommunicator.ExcelExchange.Mail
                     var filename = dataFolder.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar + attachment.SafeFileName;
                     var counter = 0;
                     var safeName = attachment.SafeFileName;
-                    // Avoids overwriting earlier files: "a.xlsx" becomes "a (1).xlsx", then "a (1)
-                    // (2).xlsx", because each try builds on the previous name.
+                    // Avoids overwriting earlier files: "a.xlsx" becomes "a (1).xlsx", then
+                    // "a (2).xlsx", each name built from the attachment's own.
                     while (File.Exists(filename))
                     {
                         counter++;
-                        safeName = Path.GetFileNameWithoutExtension(filename) + string.Format(" ({0})", counter.ToString()) + Path.GetExtension(filename);
+                        safeName = Path.GetFileNameWithoutExtension(attachment.SafeFileName) + string.Format(" ({0})", counter.ToString()) + Path.GetExtension(attachment.SafeFileName);
                         filename = Path.GetDirectoryName(filename) + Path.DirectorySeparatorChar + safeName;
                     }
                     attachment.Save(filename);
