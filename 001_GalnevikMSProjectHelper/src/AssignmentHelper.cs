@@ -177,8 +177,7 @@ namespace Galnevik.MSProjectHelper
                 catch (Exception ex)
                 {
                     // The original error is kept as the inner exception; the message reads
-                    // assn.ResourceName and assn.TaskName, and value.ToString() throws when the
-                    // value is null.
+                    // assn.ResourceName and assn.TaskName.
                     throw new SetAssignmentFieldException(value, propertyName, assn, ex);
                 }
             }

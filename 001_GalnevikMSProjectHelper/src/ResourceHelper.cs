@@ -157,7 +157,7 @@ namespace Galnevik.MSProjectHelper
 	public class SetResourceFieldException : Exception
 	{
 		public SetResourceFieldException(object value, string fieldName, Resource res, Exception internalException = null)
-			: base(String.Format(TxtGeneral.Exception_SetResourceField, value.ToString(), fieldName, res.Name), internalException)
+			: base(String.Format(TxtGeneral.Exception_SetResourceField, value, fieldName, res.Name), internalException)
 		{
 		}
 	}

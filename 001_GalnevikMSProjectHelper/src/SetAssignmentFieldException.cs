@@ -16,7 +16,7 @@ namespace Galnevik.MSProjectHelper
         /// <param name="assn">Assignment object with which the corresponding action was performed.</param>
         /// <param name="internalException">MSP exception which has caused the current exception to appear. May be either empty or set to null.</param>
         public SetAssignmentFieldException(object value, string fieldName, Assignment assn, Exception internalException = null) 
-            : base(string.Format(TxtGeneral.Exception_SetAssignmentField, value.ToString(), fieldName, assn.ResourceName, assn.TaskName), internalException)
+            : base(string.Format(TxtGeneral.Exception_SetAssignmentField, value, fieldName, assn.ResourceName, assn.TaskName), internalException)
         { }
     }
 }

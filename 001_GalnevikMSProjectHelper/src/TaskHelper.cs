@@ -199,7 +199,7 @@ namespace Galnevik.MSProjectHelper
 	public class SetTaskFieldException : Exception
 	{
 		public SetTaskFieldException(object value, string fieldName, Task task, Exception internalException = null)
-			: base(String.Format(TxtGeneral.Exception_SetTaskField, value.ToString(), fieldName, task.Name), internalException)
+			: base(String.Format(TxtGeneral.Exception_SetTaskField, value, fieldName, task.Name), internalException)
 		{
 		}
 	}

@@ -62,7 +62,11 @@ namespace ProjectCommunicator
 						PBApp.MSPApp.CalculateProject();
 				}
 				catch { }
-				PBApp.MSPApp.Calculation = state.calcMode;
+				try
+				{	// в некоторых ИУ свойством Calculation не разрешена запись
+					PBApp.MSPApp.Calculation = state.calcMode;
+				}
+				catch { }
 			}
 
 			if (state.screenUpdatingChanged)

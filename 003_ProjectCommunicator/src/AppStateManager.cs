@@ -62,7 +62,10 @@ namespace ProjectCommunicator {
 					}
 				} catch {
 				}
-				PBApp.MSPApp.Calculation = state.calcMode;
+				try {
+					PBApp.MSPApp.Calculation = state.calcMode;
+				} catch {
+				}
 			}
 			if( state.screenUpdatingChanged ) {
 				PBApp.MSPApp.ScreenUpdating = state.screenUpdating;

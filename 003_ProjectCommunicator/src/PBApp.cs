@@ -198,6 +198,7 @@ namespace ProjectCommunicator
 		public NiceTextTraceListener( string fileName, string name )
 			: base( fileName, name )
 		{
+			this.fileName = fileName;
 		}
 
 		public override void WriteLine( string message )

@@ -150,6 +150,27 @@ public class SchemaTests
 	}
 
 	[Fact]
+	public void EditKeepsALaterCustomPeriodAndMovesAFieldAddedAfterADelete()
+	{
+		string execution = txt.GetString("BS_Execution_Title");
+		var period = new CustomDuration(DateTime.Today.AddDays(10), DateTime.Today.AddDays(40));
+		ExchangeSchemasManager.Schemas.Single(x => x.Name == execution).AssignmentsData.TimescaledData.Duration = period;
+		manage(f => { pick(f, plan, "editButton"); pick(f, execution, "editButton"); }, f =>
+		{
+			find<TabControl>(f, "mainTabControl").SelectedTab = find<TabPage>(f, "tabColumns");
+			var grid = find<DataGridView>(f, "fieldsGridView");
+			grid.Rows[0].Selected = true;
+			click(f, "deleteFieldButton");
+			addField(f, PjField.pjTaskName);
+			grid.CurrentCell = grid.Rows[1].Cells[1];
+			click(f, "fieldUpButton");
+			click(f, "okButton");
+		}, f => click(f, "okButton"));
+		Assert.Equal(new[] { PjField.pjTaskName, PjField.pjTaskCost }, fields(saved().Single(x => x.Name == plan)));
+		Assert.Equal(period.Start, ((CustomDuration)saved().Single(x => x.Name == execution).AssignmentsData.TimescaledData.Duration).Start);
+	}
+
+	[Fact]
 	public void CopyAddsSchemaWithNewGuid()
 	{
 		manage(f => pick(f, plan, "copyButton"));

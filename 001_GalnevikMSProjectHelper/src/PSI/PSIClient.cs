@@ -209,27 +209,27 @@ namespace Galnevik.MSProjectHelper.PSI
 				{
 					if (projectClient != null && projectClient.State != CommunicationState.Closed)
 					{
-						projectClient.Close();
+						if (projectClient.State == CommunicationState.Faulted) projectClient.Abort(); else projectClient.Close();
 					}
 					if (resourceClient != null && resourceClient.State != CommunicationState.Closed)
 					{
-						resourceClient.Close();
+						if (resourceClient.State == CommunicationState.Faulted) resourceClient.Abort(); else resourceClient.Close();
 					}
 					if (cfldClient != null && cfldClient.State != CommunicationState.Closed)
 					{
-						cfldClient.Close();
+						if (cfldClient.State == CommunicationState.Faulted) cfldClient.Abort(); else cfldClient.Close();
 					}
 					if (lookupClient != null && lookupClient.State != CommunicationState.Closed)
 					{
-						lookupClient.Close();
+						if (lookupClient.State == CommunicationState.Faulted) lookupClient.Abort(); else lookupClient.Close();
 					}
 					if (queueClient != null && queueClient.State != CommunicationState.Closed)
 					{
-						queueClient.Close();
+						if (queueClient.State == CommunicationState.Faulted) queueClient.Abort(); else queueClient.Close();
 					}
 					if (securityClient != null && securityClient.State != CommunicationState.Closed)
 					{
-						securityClient.Close();
+						if (securityClient.State == CommunicationState.Faulted) securityClient.Abort(); else securityClient.Close();
 					}
 				}
 				// Note disposing has been done.

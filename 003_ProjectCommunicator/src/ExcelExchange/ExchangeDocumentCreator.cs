@@ -49,37 +49,41 @@ namespace ProjectCommunicator.ExcelExchange
             Policy.CheckTaskQty(project);
 
 			// Application state is disabled, including the split view, while views, filters and
-			// selections are switched, and it is reverted once all documents are built.
+			// selections are switched, and it is reverted once all documents are built or building fails.
 			AppStateManager.Disable(true, true /*incud.splitview*/, false);
-
-            if (app.ActiveProject != project)
-            {
-                project.Activate();
-            }
-
-			// Groups without tasks are skipped, so a recipient with nothing to report gets no
-			// document.
-			foreach (var group in getGroupsOfTasks())
+			try
 			{
-				if (group.Tasks.Count() == 0)
-					continue;
+				if (app.ActiveProject != project)
+				{
+					project.Activate();
+				}
 
-				ExchangeDocument doc = new ExchangeDocument();
-				doc.Recipient = group.GroupedBy;
-				doc.ProjectName = project.Name;
-				doc.SchemaName = schema.Name;
-				doc.ReporterInstruction = schema.ReporterInstruction;
+				// Groups without tasks are skipped, so a recipient with nothing to report gets no
+				// document.
+				foreach (var group in getGroupsOfTasks())
+				{
+					if (group.Tasks.Count() == 0)
+						continue;
 
-				exchangeDocs.Add(doc);
+					ExchangeDocument doc = new ExchangeDocument();
+					doc.Recipient = group.GroupedBy;
+					doc.ProjectName = project.Name;
+					doc.SchemaName = schema.Name;
+					doc.ReporterInstruction = schema.ReporterInstruction;
 
-				//Tasks and assignments data
-				fillTasksRelatedData(doc, group.Tasks);
+					exchangeDocs.Add(doc);
 
-				//Resources data
-				fillResourceRelatedData(doc);
+					//Tasks and assignments data
+					fillTasksRelatedData(doc, group.Tasks);
+
+					//Resources data
+					fillResourceRelatedData(doc);
+				}
 			}
-
-			AppStateManager.RevertLast();
+			finally
+			{
+				AppStateManager.RevertLast();
+			}
 
 			return exchangeDocs;
 		}
@@ -152,10 +156,7 @@ namespace ProjectCommunicator.ExcelExchange
 					}
 					catch (COMException ex)
 					{
-						/*
-						 * If filter apply fails restore Disabled settings
-						 */
-						AppStateManager.RevertLast();
+						// Create restores the disabled settings when this throws.
 						throw new ExchangeDocumentCreator.FilteringException(schema.TaskFilter.Name, ex);
 					}
 				}
@@ -169,7 +170,7 @@ namespace ProjectCommunicator.ExcelExchange
 
 				if (app.ActiveSelection.Tasks != null)
 				{
-					tasks.AddRange(app.ActiveSelection.Tasks.Cast<Task>());
+					tasks.AddRange(app.ActiveSelection.Tasks.Cast<Task>().Where(t => t != null));
 				}
 
 				if (needFilterChange)
@@ -187,7 +188,7 @@ namespace ProjectCommunicator.ExcelExchange
 				switch (taskDistrTypes)
 				{
 					case TaskDistributionTypes.WorkResource:
-						IEnumerable<Resource> resources = project.Resources.Cast<Resource>();
+						IEnumerable<Resource> resources = project.Resources.Cast<Resource>().Where(r => r != null);
 						
 						if (distrList == null)
 						{

@@ -159,6 +159,8 @@ namespace ProjectCommunicator.ExcelExchange
                         Schema.CustomDuration cd = (Schema.CustomDuration)tsDataSchema.Duration;
                         tsdDurationStartPicker.Value = cd.Start;
                         tsdDurationFinishPicker.Value = cd.Finish;
+                        // Set again: a start after the default finish was pulled back to it.
+                        tsdDurationStartPicker.Value = cd.Start;
                     }
 
                     switch (tsDataSchema.Dimension)
@@ -534,16 +536,16 @@ namespace ProjectCommunicator.ExcelExchange
         }
 
         /// <summary>
-        /// Appends the selected field as the last column. Its number is the row count plus one,
-        /// which keeps the numbers contiguous when the existing ones run from 1 to n. For example,
-        /// with 3 rows the new row gets 4.
+        /// Appends the selected field as the last column. Its number is the largest number plus
+        /// one, so it stays unique after a row was deleted. For example, rows numbered 1 and 3
+        /// give the new row 4.
         /// </summary>
         private void addToFields()
         {
             ClientField field = (ClientField)availFieldsList.SelectedItem;
             if (field != null)
             {
-                int i = fieldsGridView.Rows.Count;
+                int i = fieldsGridView.Rows.Cast<DataGridViewRow>().Select(r => (int)(ushort)r.Cells[fieldsNumberColumn.Name].Value).DefaultIfEmpty(0).Max();
                 // When the field has no alias, its local name is used as the column title. New
                 // columns start read-only, with summaries ignored.
                 fieldsGridView.Rows.Add(new object[] { field.FieldId, field.LocalName,
@@ -582,7 +584,7 @@ namespace ProjectCommunicator.ExcelExchange
 
         /// <summary>
         /// Moves a column up by swapping its number with the row above and re-sorting, so the
-        /// numbers stay a permutation of 1..n.
+        /// numbers stay distinct.
         /// </summary>
         private void fieldUpButton_Click(object sender, EventArgs e)
         {
