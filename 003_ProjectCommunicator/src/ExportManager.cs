@@ -178,10 +178,14 @@ namespace ProjectCommunicator
                     if (tempfiles.Count > 0)
                     {
                         var emailsender = new EmailSender();
-                        // A failed send aborts all remaining groups; groups already sent are not
-                        // recorded because result is never returned.
+                        // A failed send aborts all remaining groups; the groups already sent are
+                        // recorded first, and the failed group's files are removed.
                         if (!emailsender.SendDocuments(filesToSend, mailGrp.EmailAddresses, schema.ReporterInstruction))
+                        {
+                            ExportedDocumentTracker.Instance.AddDocuments(result);
+                            tempfiles.ForEach(File.Delete);
                             throw new AbortOperationException();
+                        }
                         foreach (var s in filesToSend)
                         {
                             var d = s.ExchangeDocument;
@@ -203,8 +207,7 @@ namespace ProjectCommunicator
                                 exchangeSettings,
                                 filename);
                             result.Add(edoc);
-                            // The temp file is removed only after its record is made; on an abort,
-                            // files of the failed group remain in the temp folder.
+                            // The temp file is removed once its record is made.
                             File.Delete(s.FilePath);
                         }
                     }

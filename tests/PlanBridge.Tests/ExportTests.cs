@@ -93,7 +93,7 @@ class ExchangeHost
 		doc.Tasks.Single(t => t.ID == task.UniqueID).Assignments[0].TimescaledData
 			.Where(d => d is ReportedDataInfo && d.Value != null).ToDictionary(d => d.Period.Start, d => d.Value.Value);
 
-	/// <summary>Edits cells of a workbook's sheet as a spreadsheet program does, which also sets the modified date.</summary>
+	/// <summary>Edits cells of a workbook's sheet as a spreadsheet program does, which also sets the modified date; null empties a cell.</summary>
 	public static void Edit(string path, int sheet, params (string cell, object value)[] values)
 	{
 		using (var doc = SpreadsheetDocument.Open(path, true))
@@ -109,7 +109,9 @@ class ExchangeHost
 				var cell = row.Elements<Ss.Cell>().FirstOrDefault(c => c.CellReference == reference)
 					?? row.InsertAt(new Ss.Cell { CellReference = reference }, row.Elements<Ss.Cell>().Count(c => string.CompareOrdinal(key(c.CellReference), key(reference)) < 0));
 				cell.RemoveAllChildren();
-				if (value is string s)
+				if (value == null)
+					cell.Remove();
+				else if (value is string s)
 				{
 					var strings = doc.WorkbookPart.SharedStringTablePart.SharedStringTable;
 					strings.AppendChild(new Ss.SharedStringItem(new Ss.Text(s)));

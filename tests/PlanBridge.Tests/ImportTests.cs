@@ -92,6 +92,19 @@ public class ImportTests
 	}
 
 	[Fact]
+	public void EmptySchemaNameCellAsksForASchema()
+	{
+		var host = new ExchangeHost();
+		ExchangeSchema schema = ExchangeHost.Schema();
+		host.Export(schema);
+		string file = host.File("Plan_Ivanov.xlsx");
+		ExchangeHost.Edit(file, 0, ("E3", null), ("F9", "checked"));
+		Import(host, file, ExchangeHost.Choose(schema), f => Dialogs.Click(f, "OK"));
+
+		Assert.Equal("checked", host.Task("Dig").GetField(MSP.PjField.pjTaskText1));
+	}
+
+	[Fact]
 	public void UnchangedDocumentAsksAndNoLeavesTheProjectAsItWas()
 	{
 		var host = new ExchangeHost();

@@ -126,6 +126,20 @@ public class MailTests
 	}
 
 	[Fact]
+	public void AFailedLaterWorkerKeepsTheEarlierSentDocumentTracked()
+	{
+		ExchangeHost host = Host();
+		Resource ivanov = host.Project.Resources.Cast<Resource>().First(), petrov = host.Project.Resources.Cast<Resource>().Last();
+		petrov.EMailAddress = "petrov@@example.com";
+
+		Send(host, ExchangeHost.Schema(), FromSchema, ok);
+
+		Assert.Single(Inbox(ivanov.EMailAddress));
+		Assert.Equal(ivanov.Name, host.Tracked().Single().Recepient);
+		Assert.Empty(Directory.GetFiles(Path.GetTempPath(), "*_" + petrov.Name + ".xlsx"));
+	}
+
+	[Fact]
 	public void WrongPasswordWarnsOfTheLoginAndSendsNothing()
 	{
 		ExchangeHost host = Host();

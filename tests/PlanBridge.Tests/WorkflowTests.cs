@@ -126,6 +126,19 @@ public class WorkflowTests
 	}
 
 	[Fact]
+	public void ReexportKeepsTrackingADocumentItDoesNotWriteAgain()
+	{
+		ExchangeHost host = MailTests.Host();
+		host.Export(ExchangeHost.Schema());
+		ExportedDocument[] docs = host.Tracked().ToArray();
+		host.Assignment("Build").Delete();
+
+		Documents(host, Click("repeatExportButton", docs[0]), ok);
+
+		Assert.Equal(docs.Select(d => d.DocumentGuid).OrderBy(g => g), host.Tracked().Select(d => d.DocumentGuid).OrderBy(g => g));
+	}
+
+	[Fact]
 	public void ReexportOfAFixedAddressPackageAfterARestartGoesToTheSameAddresses()
 	{
 		ExchangeHost host = MailTests.Host();

@@ -216,9 +216,8 @@ namespace ProjectCommunicator.ExcelExchange
             {
                // Each data-title column takes the date from the nearest period-date cell at or to
                // the left of it, so one date cell spanning several columns covers all of its
-               // titles. Last with a predicate throws when no date cell lies at or left of the
-               // title, so the null check below never fires.
-               CellAddress periodDate = periodDates.Cells.Cast<CellAddress>().Last(a => a.Col <= dataTitle.Col);
+               // titles. A title with no date cell at or left of it is skipped.
+               CellAddress periodDate = periodDates.Cells.Cast<CellAddress>().LastOrDefault(a => a.Col <= dataTitle.Col);
                if (periodDate != null)
                {
                   CellData cds = ws.GetCellValue(periodDate.Row, periodDate.Col);
@@ -337,9 +336,8 @@ namespace ProjectCommunicator.ExcelExchange
                if (cell != null)
                {
                   CellData cdschema = taskWs.GetCellValue(cell.Row, cell.Col);
-                  // This has no null check on the cell value, unlike the other reads. Only text
-                  // becomes the schema name.
-                  if (cdschema.Type == CellData.Types.String || cdschema.Type == CellData.Types.SharedString)
+                  // Only text becomes the schema name; an empty cell leaves it unset.
+                  if (cdschema != null && (cdschema.Type == CellData.Types.String || cdschema.Type == CellData.Types.SharedString))
                   {
                      exchangeDoc.SchemaName = ((CellDataString)cdschema).Value;
                   }

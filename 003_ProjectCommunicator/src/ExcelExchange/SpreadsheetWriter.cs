@@ -179,7 +179,7 @@ namespace ProjectCommunicator.ExcelExchange
             fcn = cn + 1;
             foreach (var fa in resData.FieldsArea)
             {
-                writeTitle(resWs, resRow, fcn, fa.Alias);
+                writeTitle(resWs, resRow, fcn, fa.Alias == null ? ResourceHelper.GetFieldName(fa.NativeType) : fa.Alias);
                 // The range name carries the field type so the column can be matched when the
                 // sheet is read back.
                 resWs.AddNamedRange("ResFieldsArea\\" + XmlConvert.ToString((int)fa.NativeType), resRow, fcn, resRow, fcn);

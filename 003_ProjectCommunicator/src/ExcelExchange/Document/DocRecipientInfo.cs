@@ -41,12 +41,11 @@ namespace ProjectCommunicator.ExcelExchange.Document
         }
 
         /// <summary>
-        /// The hash is taken from the address as written, so two addresses that differ only in case
-        /// can hash differently.
+        /// The hash ignores case, as Equals does.
         /// </summary>
         public override int GetHashCode()
         {
-            return this.EmailAddress.GetHashCode();
+            return this.EmailAddress.ToUpper().GetHashCode();
         }
     }
 

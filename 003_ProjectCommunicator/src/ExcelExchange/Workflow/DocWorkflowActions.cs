@@ -275,8 +275,7 @@ namespace ProjectCommunicator.ExcelExchange.Workflow
                                     {
                                         EmailExchangeType exType = document.ExchangeType as EmailExchangeType;
                                         // With no search settings, results stays null and nothing
-                                        // new is exported. The never-imported old documents below
-                                        // are still removed.
+                                        // new is exported, so no old document below is removed.
                                         if (exType.EmailSearchSettings != null)
                                         {
                                             results = ProjectCommunicator.ExportManager.ExportWithSchema(proj, schema, exType, sentDocs);
@@ -293,8 +292,8 @@ namespace ProjectCommunicator.ExcelExchange.Workflow
                                     {
                                         // Documents that were already imported are kept as
                                         // history. Sent copies that were never imported are
-                                        // dropped in favour of the new export.
-                                        if (sentDoc.LastImported == DateTime.MinValue)
+                                        // dropped in favour of the new export that replaced them.
+                                        if (sentDoc.LastImported == DateTime.MinValue && results != null && results.Any(r => r.DocumentGuid == sentDoc.DocumentGuid))
                                         {
                                             ExportedDocumentTracker.Instance.Documents.Remove(sentDoc);
                                         }

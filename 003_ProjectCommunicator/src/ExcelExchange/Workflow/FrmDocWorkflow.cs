@@ -230,18 +230,21 @@ namespace ProjectCommunicator.ExcelExchange.Workflow
 		{
 			try
 			{
-				// An exception skips EndUpdate, but it is still reported to the user.
+				// An exception is reported to the user; EndUpdate runs either way.
 				listView.BeginUpdate();
 				foreach (ExportedDocument doc in listView.SelectedValues.Cast<ExportedDocument>())
 				{
 					if (doc != null)
 						DocWorkflowActions.Open(doc);
 				}
-				listView.EndUpdate();
 			}
 			catch (Exception ex)
 			{
 				PBApp.ShowException(ex);
+			}
+			finally
+			{
+				listView.EndUpdate();
 			}
 		}
 
@@ -251,11 +254,14 @@ namespace ProjectCommunicator.ExcelExchange.Workflow
 			{
 				listView.BeginUpdate();
 				DocWorkflowActions.Delete(listView.SelectedValues.Cast<ExportedDocument>());
-				listView.EndUpdate();
 			}
 			catch (Exception ex)
 			{
 				PBApp.ShowException(ex);
+			}
+			finally
+			{
+				listView.EndUpdate();
 			}
 		}
 
