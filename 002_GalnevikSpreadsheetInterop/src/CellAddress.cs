@@ -84,20 +84,19 @@ namespace Galnevik.SpreadsheetInterop
 		}
 
         /// <summary>
-        /// Base-26 without a zero digit, e.g. "AB" = 1*26 + 2 = 28; expects upper-case ASCII
-        /// letters only.
+        /// Base-26 without a zero digit, e.g. "AB" = 1*26 + 2 = 28; letters of either case.
         /// </summary>
         static uint getColumnNumber(string colName)
         {
             uint sum = 0;
             uint mul = 1;
 
-            var bytes = Encoding.ASCII.GetBytes(colName);
+            var bytes = Encoding.ASCII.GetBytes(colName.ToUpperInvariant());
 
             for (int i = colName.Length - 1; i >= 0; i--)
             {
-                // Subtracting 64 maps 'A' to 1; lower-case input accepted by the regex yields
-                // larger, wrong values.
+                // Subtracting 64 maps 'A' to 1; the letters were upper-cased above, as the regex
+                // accepts either case.
                 sum += (bytes[i] - 64u) * mul;
 
                 mul *= 26;

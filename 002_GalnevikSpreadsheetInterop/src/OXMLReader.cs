@@ -77,17 +77,20 @@ namespace Galnevik.SpreadsheetInterop
 
 						var rows = sheetData.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>();
 
+						uint rowNum = 0;
 						foreach (var r in rows)
 						{
+							// A row or cell without its optional reference follows the previous one.
+							rowNum = r.RowIndex != null ? r.RowIndex.Value : rowNum + 1;
+							uint colNum = 0;
 							// Count() and ElementAt re-walk the descendants on every pass, so each
 							// row costs quadratic time in its cell count.
 							for (int i = 0; i < r.Descendants<SsCell>().Count(); i++)
 							{
 								var cell = r.Descendants<SsCell>().ElementAt(i);
 
-								// Requires every cell to carry a CellReference; a missing one
-								// throws.
-								var cellAddress = new CellAddress(cell.CellReference);
+								var cellAddress = cell.CellReference != null ? new CellAddress(cell.CellReference) : new CellAddress(rowNum, colNum + 1);
+								colNum = cellAddress.Col;
 
 								ws.SetCellValue(cellAddress.Row, cellAddress.Col, getCellValue(cell,wb.Styles, sharedStringsDic));
 							}
@@ -177,15 +180,15 @@ namespace Galnevik.SpreadsheetInterop
 					numberFormatId = (int)cellFormat.NumberFormatId.Value;
 
 
-					// Built-in ids: 10 is percent, 14 is the short date. Custom formats start at
-					// 164.
+					// Built-in ids: 10 is percent, 14 to 22 are dates and times. Custom formats
+					// start at 164.
 					switch (numberFormatId)
 					{
 						case 10:
 							style.NumberFormat = CellStyle.NumberFormats.Percent;
 							break;
 
-						case 14:
+						case 14: case 15: case 16: case 17: case 18: case 19: case 20: case 21: case 22:
 							{
 								style.NumberFormat = CellStyle.NumberFormats.Date;
 								break;
@@ -264,9 +267,10 @@ namespace Galnevik.SpreadsheetInterop
 
 					foreach (var address in addresses)
 					{
-                        // Each address needs a sheet prefix; with no "!" the index is -1 and
-                        // Substring throws.
+                        // An entry with no sheet prefix, such as a constant, is on no sheet and
+                        // is skipped.
                         var pos = address.IndexOf('!');
+                        if (pos < 0) continue;
 						// Quotes and the "[1]" external-workbook marker are stripped before
 						// comparing with the sheet name.
 						var sheetName = address.Substring(0, pos).Replace("'", string.Empty).Replace("[1]", string.Empty);
@@ -312,9 +316,15 @@ namespace Galnevik.SpreadsheetInterop
 
 		private static CellData getCellValue(SsCell cell, Dictionary<string, CellStyle> stylesDic, Dictionary<uint, string> sharedStringDic)
 		{
-			// A cell without a cached value yields a formula if present, otherwise null.
+			// A cell without a cached value yields its inline text, else a formula if present,
+			// otherwise null.
 			if (cell.CellValue == null)
 			{
+				if (cell.InlineString != null)
+				{
+					return new CellDataString(cell.InlineString.InnerText, false);
+				}
+
 				if (cell.CellFormula != null)
 				{
 					var formulaType = CellDataFormula.FormulaTypes.Normal;
@@ -331,7 +341,7 @@ namespace Galnevik.SpreadsheetInterop
 			}
 
 
-			var value = cell.CellValue.InnerXml;
+			var value = cell.CellValue.Text;
 
 			if (cell.DataType != null)
 			{
@@ -345,8 +355,8 @@ namespace Galnevik.SpreadsheetInterop
 					case CellValues.Number:
 						return parseNumericValue(cell, stylesDic, value);
 
-					// Other types, such as inline, formula-string, boolean or error, keep their
-					// raw text as a non-shared string.
+					// Other types, such as formula-string, boolean or error, keep their raw
+					// text as a non-shared string.
 					default:
                         return new CellDataString(value, false);
 				}

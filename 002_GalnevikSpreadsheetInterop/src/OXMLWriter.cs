@@ -35,20 +35,33 @@ namespace Galnevik.SpreadsheetInterop
 
 					var stylesDic = addStylesPart(wb.Styles, workbookPart);
 
+					if (workbookPart.SharedStringTablePart == null)
+					{
+						workbookPart.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable();
+					}
+
 					uint sharedStringCount = 0;
 					Dictionary<string, uint> sharedStringDic = new Dictionary<string, uint>();
 					// Seeds the lookup with the existing table so that reused text gets its
-					// current index and new items are numbered after the last one; the position in
-					// the table is the index cells refer to.
+					// current index (the first, where the same text is there twice) and new items
+					// are numbered after the last one; the position in the table is the index cells
+					// refer to.
 					foreach (OpenXmlElement item in workbookPart.SharedStringTablePart.SharedStringTable.ChildElements)
 					{
-						sharedStringDic.Add(item.InnerText, sharedStringCount);
+						if (!sharedStringDic.ContainsKey(item.InnerText))
+							sharedStringDic.Add(item.InnerText, sharedStringCount);
 						sharedStringCount++;
 					}
 
 					if (workbookPart.Workbook.Sheets == null)
 					{
 						workbookPart.Workbook.AppendChild(new Sheets());
+					}
+
+					// The property setter puts the element where the schema expects it.
+					if (workbookPart.Workbook.DefinedNames == null)
+					{
+						workbookPart.Workbook.DefinedNames = new DefinedNames();
 					}
 
 					var workbookSheets = workbookPart.Workbook.Sheets;
@@ -76,9 +89,13 @@ namespace Galnevik.SpreadsheetInterop
 							if (workbookPart.CalculationChainPart != null)
 							{
 								List<CalculationCell> cellsToDelete = new List<CalculationCell>();
+								int chainSheetId = 0;
 								foreach (CalculationCell cc in workbookPart.CalculationChainPart.CalculationChain.Elements<CalculationCell>())
 								{
-									if (cc.SheetId.Value == sheetId)
+									// An entry without a sheet id is on the sheet of the entry before it.
+									if (cc.SheetId != null)
+										chainSheetId = cc.SheetId.Value;
+									if (chainSheetId == sheetId)
 										cellsToDelete.Add(cc);
 								}
 								foreach (var c in cellsToDelete)
@@ -654,8 +671,9 @@ namespace Galnevik.SpreadsheetInterop
 			// The text does not exist in the part. Create the SharedStringItem.
 			sharedStringTable.AppendChild(new SharedStringItem(new Text(text)));
 
-			// Get count and save a reference to its index.
-			var i = (uint)sharedStringDic.Count;
+			// The new item's index is its position in the table, which may hold the same text
+			// more than once.
+			var i = (uint)sharedStringTable.ChildElements.Count - 1;
 			// Add the text to the dictionary.
 			sharedStringDic.Add(text, i);
 

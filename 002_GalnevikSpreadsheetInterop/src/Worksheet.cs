@@ -619,14 +619,16 @@ namespace Galnevik.SpreadsheetInterop
                 }
             }
 
-            // Only DashedGray adds a suffix. TopSolidWhite keeps the same ID, so for an existing
-            // style the styles lookup already finds that ID and the cloned style with the new
-            // border is never stored or used. For an unstyled cell the new style is registered
-            // under the empty ID.
+            // Each border adds its own suffix, e.g. "_Dashed" or "_TopSolidWhite", so the derived
+            // style never takes the ID of the style it was cloned from.
             var newStyleId = cell.StyleId;
             if (border == CellStyle.Borders.DashedGray)
             {
                 newStyleId += "_Dashed";
+            }
+            else
+            {
+                newStyleId += "_" + border;
             }
             // If the derived ID already exists, the existing style is reused and newStyle is
             // dropped. For example, "Header" with DashedGray becomes "Header_Dashed" and is shared
