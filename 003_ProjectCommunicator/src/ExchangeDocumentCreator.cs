@@ -50,33 +50,38 @@ namespace ProjectCommunicator
 
             Policy.CheckTaskQty(project);
 
-            // Application state is changed here and put back after the loop. An exception thrown
-            // in between leaves it changed.
+            // Application state is changed here and put back in the finally block, also when an
+            // exception is thrown in between.
             AppState state = AppState.Disable(false, true, false);
-            // The filter and view calls in getGroupsOfTasks work on app.ActiveProject, so this
-            // project has to be the active one first.
-            if (app.ActiveProject != project)
+            try
             {
-                // выбор проекта
-                ((MSP._IProjectDoc)project).Activate();
+                // The filter and view calls in getGroupsOfTasks work on app.ActiveProject, so this
+                // project has to be the active one first.
+                if (app.ActiveProject != project)
+                {
+                    // выбор проекта
+                    ((MSP._IProjectDoc)project).Activate();
+                }
+                foreach (ExchangeDocumentCreator.GroupOfTasks group in getGroupsOfTasks())
+                {
+                    ED.ExchangeDocument exchDoc = new ED.ExchangeDocument();
+                    exchDoc.Recipient = group.GroupedBy;
+                    exchDoc.ProjectName = project.Name;
+                    exchDoc.SchemaName = schema.Name;
+                    exchDoc.ReporterInstruction = schema.ReporterInstruction;
+                    exchDocuments.Add(exchDoc);
+
+                    // 1. Заполняем описания видов выгружаемых данных
+                    // (задачи)
+                    fillTasksRelatedData(exchDoc, group.Tasks);
+                    // (ресурсы)
+                    fillResourceRelatedData(exchDoc, project.Resources.Cast<MSP.Resource>());
+                }
             }
-            foreach (ExchangeDocumentCreator.GroupOfTasks group in getGroupsOfTasks())
+            finally
             {
-                ED.ExchangeDocument exchDoc = new ED.ExchangeDocument();
-                exchDoc.Recipient = group.GroupedBy;
-                exchDoc.ProjectName = project.Name;
-                exchDoc.SchemaName = schema.Name;
-                exchDoc.ReporterInstruction = schema.ReporterInstruction;
-                exchDocuments.Add(exchDoc);
-
-                // 1. Заполняем описания видов выгружаемых данных
-                // (задачи)
-                fillTasksRelatedData(exchDoc, group.Tasks);
-                // (ресурсы)
-                fillResourceRelatedData(exchDoc, project.Resources.Cast<MSP.Resource>());
+                AppState.Revert(state);
             }
-
-            AppState.Revert(state);
 
             return exchDocuments;
         } //Create
@@ -105,11 +110,16 @@ namespace ProjectCommunicator
                 {
                     // The schema filter is applied only to collect the tasks it shows. The
                     // previous filter is applied again straight away. When the schema filter is
-                    // already current, tasks stays as project.Tasks, with no filtering.
+                    // already current, the tasks it shows are collected without reapplying it.
                     app.FilterApply(schema.TaskFilter.Name, Type.Missing, Type.Missing, Type.Missing);
                     app.SelectAll();
                     tasks = app.ActiveSelection.Tasks;
                     app.FilterApply(currFilter, Type.Missing, Type.Missing, Type.Missing);
+                }
+                else
+                {
+                    app.SelectAll();
+                    tasks = app.ActiveSelection.Tasks;
                 }
                 //возвращаем исходный вид
                 app.ViewApply(currView, Type.Missing, Type.Missing);
@@ -136,7 +146,7 @@ namespace ProjectCommunicator
                             // This query is lazy and runs against COM objects. Copying it into a
                             // list makes each group hold a fixed set of tasks.
                             IEnumerable<MSP.Task> resTasks = tasks.Cast<MSP.Task>().
-                                Where(t => t.Assignments.Cast<MSP.Assignment>().Any(a => a.Resource.Guid == res.Guid));
+                                Where(t => t != null && t.Assignments.Cast<MSP.Assignment>().Any(a => a.Resource.Guid == res.Guid));
 
                             List<MSP.Task> rTasks = new List<MSP.Task>();
                             foreach (MSP.Task t in resTasks)
@@ -199,8 +209,9 @@ namespace ProjectCommunicator
             }
             else
             {
-                // With no distribution, all tasks go into one group that has no recipient.
-                groups.Add(new ExchangeDocumentCreator.GroupOfTasks(tasks.Cast<MSP.Task>()));
+                // With no distribution, all tasks but blank rows go into one group that has no
+                // recipient.
+                groups.Add(new ExchangeDocumentCreator.GroupOfTasks(tasks.Cast<MSP.Task>().Where(t => t != null)));
             }
 
             return groups;

@@ -46,7 +46,7 @@ namespace ProjectCommunicator
                 ImportStart = new LogEvents(TraceEventType.Start, 1100, "Import started"),
                 ImportFinish = new LogEvents(TraceEventType.Stop, 1200, "Import finished"),
                 SheetStart = new LogEvents(TraceEventType.Start, 1300, "Sheet import started: {0}"),
-                SheetFinish = new LogEvents(TraceEventType.Start, 1400, "Sheet import finished: {0}"),
+                SheetFinish = new LogEvents(TraceEventType.Stop, 1400, "Sheet import finished: {0}"),
                 StatusTSDFound = new LogEvents(TraceEventType.Information, 3100, "Document contains valid timescaled data: {0}"),
                 ChangingResource = new LogEvents(TraceEventType.Information, 1010, "Importing to resource UID#{0} \"{1}\""),
                 CreatingResource = new LogEvents(TraceEventType.Information, 1020, "Creating new resource \"{0}\""),
@@ -99,6 +99,7 @@ namespace ProjectCommunicator
             Trace.Indent();
 
             doc = document;
+            tsdValid = false;
 
             if (doc.ResourceData != null)
             {
@@ -298,10 +299,11 @@ namespace ProjectCommunicator
                     t.OutlineLevel = (short)(task.OutlineLevel + detInfo.OutlineLevel);
                     // The call is recursive, so a detail row can carry its own fields, assignments
                     // and further detalization. Any nested detalization is inserted after that
-                    // detail task's ID, which shifts the IDs of the tasks that follow.
+                    // detail task's ID, so the next detail row goes after the tasks it added.
+                    int tasksBefore = project.Tasks.Count;
                     importTaskData(t, detInfo);
                     Trace.Unindent();
-                    detI++;
+                    detI += 1 + project.Tasks.Count - tasksBefore;
                 }
 
                 Trace.Unindent();

@@ -186,6 +186,8 @@ namespace ProjectCommunicator
                         CustomDuration customDuration = (CustomDuration)timescaledData.Duration;
                         tsdDurationStartPicker.Value = customDuration.Start;
                         tsdDurationFinishPicker.Value = customDuration.Finish;
+                        // Set again: a start after today's default finish was pulled back to it.
+                        tsdDurationStartPicker.Value = customDuration.Start;
                     }
                     
                     switch (timescaledData.Dimension)
@@ -539,9 +541,9 @@ namespace ProjectCommunicator
             ClientField selectedField = (ClientField)availFieldsList.SelectedItem;
             if (selectedField != null)
             {
-                // The new row gets a number one past the current row count. With 3 rows present,
-                // the new field gets number 4 and sorts last.
-                int newNumber = fieldsGridView.Rows.Count;
+                // The new row gets a number one past the highest current number, so it sorts last
+                // even after a row was deleted.
+                int newNumber = fieldsGridView.Rows.Cast<DataGridViewRow>().Select(row => (int)(UInt16)row.Cells[fieldsNumberColumn.Name].Value).DefaultIfEmpty(0).Max();
                 fieldsGridView.Rows.Add(new object[] {
                     selectedField.FieldId,
                     selectedField.LocalName,

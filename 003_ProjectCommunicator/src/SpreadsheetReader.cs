@@ -401,11 +401,10 @@ namespace ProjectCommunicator
                     // For each title column, the period date is taken from the closest period-date
                     // cell at or to the left of that column, so one date cell spans all the title
                     // columns up to the next date. For example, with dates in columns 5 and 9,
-                    // title columns 5 to 8 get the date from column 5. Last throws when no date
-                    // cell lies at or left of the title, so the null check below never catches
-                    // that case.
+                    // title columns 5 to 8 get the date from column 5. A title with no date cell
+                    // at or left of it gets null and is skipped.
                     CellAddress tsdPeriodAddr = periodDates.Cells.Cast<CellAddress>()
-                        .Last(a => a.Col <= dataTitle.Col);
+                        .LastOrDefault(a => a.Col <= dataTitle.Col);
                     if (tsdPeriodAddr != null)
                     {
                         CellData tsdPeriodData = ws.GetCellValue(tsdPeriodAddr.Row, tsdPeriodAddr.Col);

@@ -239,7 +239,7 @@ namespace ProjectCommunicator
             uint col = (uint)(leftCol + 2);
             foreach (Document.FieldAreaInfo fi in resData.FieldsArea)
             {
-                writeTitle(resWs, r, col, fi.Alias);
+                writeTitle(resWs, r, col, fi.Alias == null ? MSP.ResourceHelper.GetFieldName(fi.NativeType) : fi.Alias);
                 resWs.AddNamedRange(@"ResFieldsArea\" + System.Xml.XmlConvert.ToString((int)fi.NativeType), r, col, r, col);
                 resWs.SetColumnWidth(col, 15);
                 col++;

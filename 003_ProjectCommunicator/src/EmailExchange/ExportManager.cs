@@ -123,34 +123,41 @@ namespace ProjectCommunicator.EmailExchange
                 foreach (var mgroup in mailingGroups)
                 {
                     var filesPaths = new List<string>();
-                    foreach (var doc in mgroup.ExchangeDocs)
+                    try
                     {
-                        // All files are written flat into the temp folder; two documents that
-                        // build the same name overwrite each other.
-                        string docPath = Path.GetTempPath() + Path.DirectorySeparatorChar;
-                        string filePostfix;
-                        if (doc.Recipient == null)
-                            docPath += spreadsheetFileName;
-                        else
+                        foreach (var doc in mgroup.ExchangeDocs)
                         {
-                            filePostfix = "_";
-                            // For example, project "Alpha" and recipient part "Ivanov" give
-                            // "Alpha_Ivanov.xlsx".
-                            docPath += Path.GetFileNameWithoutExtension(spreadsheetFileName) + filePostfix
-                                 + doc.Recipient.GetFilenamePart() + Path.GetExtension(spreadsheetFileName);
+                            // All files are written flat into the temp folder; a name already taken
+                            // in this group gets the document's number, so no file overwrites another.
+                            string docPath = Path.GetTempPath() + Path.DirectorySeparatorChar;
+                            string filePostfix;
+                            if (doc.Recipient == null)
+                                docPath += spreadsheetFileName;
+                            else
+                            {
+                                filePostfix = "_";
+                                // For example, project "Alpha" and recipient part "Ivanov" give
+                                // "Alpha_Ivanov.xlsx".
+                                docPath += Path.GetFileNameWithoutExtension(spreadsheetFileName) + filePostfix
+                                     + doc.Recipient.GetFilenamePart() + Path.GetExtension(spreadsheetFileName);
+                            }
+                            while (filesPaths.Contains(docPath, StringComparer.OrdinalIgnoreCase))
+                                docPath = Path.ChangeExtension(docPath, null) + "_" + (filesPaths.Count + 1) + Path.GetExtension(spreadsheetFileName);
+                            Workbook workbook = SpreadsheetWriter.DocumentToSpreadsheet(doc);
+                            OXMLWriter.SaveWorkbook(workbook, docPath);
+                            filesPaths.Add(docPath);
                         }
-                        Workbook workbook = SpreadsheetWriter.DocumentToSpreadsheet(doc);
-                        OXMLWriter.SaveWorkbook(workbook, docPath);
-                        filesPaths.Add(docPath);
+
+                        // sendDocuments shows its own errors and never throws.
+                        sendDocuments(filesPaths, mgroup.EmailAddresses);
                     }
-
-                    // sendDocuments shows its own errors and never throws, so the temp files below
-                    // are deleted even if sending fails.
-                    sendDocuments(filesPaths, mgroup.EmailAddresses);
-
-                    foreach (var path in filesPaths)
+                    finally
                     {
-                        File.Delete(path);
+                        // The temp files are deleted even if building, saving or sending fails.
+                        foreach (var path in filesPaths)
+                        {
+                            File.Delete(path);
+                        }
                     }
                 }
                 MessageBox.Show("Экспорт завершен", "PlanBridge", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

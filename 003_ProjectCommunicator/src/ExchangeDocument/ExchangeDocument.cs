@@ -282,12 +282,12 @@ namespace ProjectCommunicator.ExchangeDocument
 					return Types.Number;
 
 				case FieldDataTypeEnum.pjDateField:
-				// Ordinary durations and creation times are grouped with dates. Only elapsed
-				// durations map to Types.Duration.
-				case FieldDataTypeEnum.pjDurationField:
+				// Creation times are grouped with dates. Ordinary and elapsed durations map to
+				// Types.Duration.
 				case FieldDataTypeEnum.pjCreationtimeField:
 					return Types.Date;
 
+				case FieldDataTypeEnum.pjDurationField:
 				case FieldDataTypeEnum.pjElapsedDurationField:
 					return Types.Duration;
 
@@ -636,7 +636,7 @@ namespace ProjectCommunicator.ExchangeDocument
 
 		public override int GetHashCode()
 		{
-			return recipient.ToString().GetHashCode();
+			return recipient.ToString().ToUpper().GetHashCode();
 		}
 	}
 
