@@ -80,6 +80,13 @@ namespace ProjectCommunicator
                             var response = (HttpWebResponse)((HttpWebRequest)iar.AsyncState).EndGetResponse(iar);
                             responseAction(response);
                         }
+                        catch (WebException ex)
+                        {
+                            // An error status brings its response inside the exception; it is
+                            // closed too, to free the connection.
+                            if (ex.Response != null)
+                                ex.Response.Close();
+                        }
                         catch
                         {
 

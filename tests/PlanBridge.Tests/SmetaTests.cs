@@ -38,11 +38,13 @@ public class SmetaTests
 		"30#1-100-20#чел.-ч#Рабочий#0#0.5#0#0#0",
 	};
 
-	/// <summary>Writes the lines as a cp866 file and imports it from the ribbon into a new project, accepting the settings form.</summary>
+	static string path;
+
+	/// <summary>Writes the lines as a cp866 file (path) and imports it from the ribbon into a new project, accepting the settings form.</summary>
 	static Project import(string[] lines, params Action<Form>[] dialogs)
 	{
 		MainRibbon ribbon = StartTests.Start().Ribbon;
-		string path = Path.GetTempFileName();
+		path = Path.GetTempFileName();
 		File.WriteAllLines(path, lines, Encoding.GetEncoding(866));
 		Dialogs.Run(() => ribbon.OnAction("ImportEstimate"),
 			new Action<Form>[] { f => Dialogs.File(f, path), f => Dialogs.Click(f, "Загрузить") }.Concat(dialogs).ToArray());
@@ -78,6 +80,7 @@ public class SmetaTests
 		Assert.Equal(3000.0, (double)assn(t[4], labour).Work);
 		Assert.Equal("500", t[1].GetField((PjField)188743768));
 		Assert.Equal("[x10^-3] 1000 м3", t[1].GetField((PjField)188743734));
+		File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 	}
 
 	[Fact]
@@ -108,9 +111,11 @@ public class SmetaTests
 	public void DuplicateCodesGetASuffix()
 	{
 		Project p = import(new[] { "10#0#1#Глава", task("A-1", "м3", "Работа", "10", "0", "0", "1", "1"),
-			"30#M-1#т#Щебень#2#1#100#0#0", "30#M-1#т#Гравий#2#1#120#0#0" });
+			"30#M-1#т#Щебень#2#1#100#0#0", "30#M-1#т#Гравий#2#1#120#0#0", "30#A-1#м3#Работа#2#1#70#0#0" });
 
 		Assert.Equal(new[] { "M-1 Щебень", "M-1~01 Гравий" },
 			p.Resources.Cast<Resource>().Where(r => r.Code.StartsWith("M-1")).Select(r => r.Code + " " + r.Name));
+		// A material with the task's code and name gets suffixes too, and keeps its price.
+		Assert.Equal(70.0, (double)p.Resources.Cast<Resource>().Single(r => r.Code == "A-1~01").StandardRate);
 	}
 }

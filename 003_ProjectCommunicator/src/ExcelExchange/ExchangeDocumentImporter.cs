@@ -49,7 +49,7 @@ namespace ProjectCommunicator.ExcelExchange
             public static readonly LogEvents ImportStart = new LogEvents(System.Diagnostics.TraceEventType.Start, 1100, "Import started");
             public static readonly LogEvents ImportFinish = new LogEvents(System.Diagnostics.TraceEventType.Stop, 1200, "Import finished");
             public static readonly LogEvents SheetStart = new LogEvents(TraceEventType.Start, 1300, "Sheet import started: {0}");
-            public static readonly LogEvents SheetFinish = new LogEvents(TraceEventType.Start, 1400, "Sheet import finished: {0}");
+            public static readonly LogEvents SheetFinish = new LogEvents(TraceEventType.Stop, 1400, "Sheet import finished: {0}");
             public static readonly LogEvents StatusTSDFound = new LogEvents(TraceEventType.Information, 3100, "Document contains valid timescaled data: {0}");
             public static readonly LogEvents ChangingResource = new LogEvents(TraceEventType.Information, 1010, @"Importing to resource UID#{0} ""{1}""");
             public static readonly LogEvents CreatingResource = new LogEvents(TraceEventType.Information, 1020, @"Creating new resource ""{0}""");
@@ -89,92 +89,97 @@ namespace ProjectCommunicator.ExcelExchange
             Trace.Indent();
 
             doc = document;
+            tsdValid = false;
             // Screen updating and the planning wizard's alerts are switched off for the duration of
             // the import, while calculation stays on so that field writes recalculate as they go.
-            // RevertLast at the end restores the previous state. An exception that escapes before
-            // that point leaves the state disabled, because there is no finally block.
+            // RevertLast in the finally block restores the previous state, also when an exception
+            // escapes.
             AppStateManager.Disable(disableCalculation: false, disableScreen: true, disablePlanningWizard: true);
-
-            #region Resources
-
-            if (doc.ResourceData != null)
+            try
             {
-                LogEvents.SheetStart.Trace("Resources");
-                Trace.Indent();
 
-                foreach (var srcRes in doc.ResourceData.Resources)
+                #region Resources
+
+                if (doc.ResourceData != null)
                 {
-                    // Existing resources are matched by UniqueID. Source rows with no matching
-                    // resource are skipped silently.
-                    var res = project.Resources.Cast<Resource>().FirstOrDefault(r => r.UniqueID == srcRes.ID);
-                    if (res != null)
+                    LogEvents.SheetStart.Trace("Resources");
+                    Trace.Indent();
+
+                    foreach (var srcRes in doc.ResourceData.Resources)
                     {
-                        LogEvents.ChangingResource.Trace(res.UniqueID, res.Name);
-                        Trace.Indent();
+                        // Existing resources are matched by UniqueID. Source rows with no matching
+                        // resource are skipped silently.
+                        var res = project.Resources.Cast<Resource>().FirstOrDefault(r => r.UniqueID == srcRes.ID);
+                        if (res != null)
+                        {
+                            LogEvents.ChangingResource.Trace(res.UniqueID, res.Name);
+                            Trace.Indent();
 
-                        importResourceFields(srcRes, res);
+                            importResourceFields(srcRes, res);
 
-                        Trace.Unindent();
+                            Trace.Unindent();
+                        }
+                    }
+
+                    if (doc.ResourceData.NewResources != null)
+                    {
+                        foreach (var srcRes in doc.ResourceData.NewResources.Resources)
+                        {
+                            LogEvents.CreatingResource.Trace(srcRes.Name);
+                            Trace.Indent();
+
+                            // New resources are added by name without checking for duplicates, then
+                            // receive their fields like existing ones.
+                            var res = project.Resources.Add(srcRes.Name);
+                            importResourceFields(srcRes, res);
+
+                            Trace.Unindent();
+                        }
+                    }
+
+                    Trace.Unindent();
+                    LogEvents.SheetFinish.Trace("Resources");
+                }
+
+                #endregion
+
+                var assnDataSettings = schema.AssignmentsData;
+
+                #region Validation
+
+                // Timescaled data is imported only when the document header's requested data type
+                // matches the type configured in the schema and is not null. tsdValid stays false
+                // otherwise and importAssnTimescaledData writes nothing. It is reset for each Import.
+                if (doc.TimescaledArea != null && assnDataSettings != null && assnDataSettings.TimescaledData != null && assnDataSettings.TimescaledData.ResourceData.RequestedData != null)
+                {
+                    var headerReqType = doc.TimescaledArea.RequestedDataType;
+                    if (headerReqType == assnDataSettings.TimescaledData.ResourceData.RequestedData.Type && headerReqType != null)
+                    {
+                        tsdValid = true;
+                        LogEvents.StatusTSDFound.Trace(headerReqType);
                     }
                 }
 
-                if (doc.ResourceData.NewResources != null)
+                #endregion
+
+                #region Tasks
+
+                LogEvents.SheetStart.Trace("Tasks");
+                Trace.Indent();
+
+                foreach (var task in document.Tasks)
                 {
-                    foreach (var srcRes in doc.ResourceData.NewResources.Resources)
-                    {
-                        LogEvents.CreatingResource.Trace(srcRes.Name);
-                        Trace.Indent();
-
-                        // New resources are added by name without checking for duplicates, then
-                        // receive their fields like existing ones.
-                        var res = project.Resources.Add(srcRes.Name);
-                        importResourceFields(srcRes, res);
-
-                        Trace.Unindent();
-                    }
+                    importTask(task);
                 }
 
                 Trace.Unindent();
-                LogEvents.SheetFinish.Trace("Resources");
+                LogEvents.SheetFinish.Trace("Tasks");
+                #endregion
             }
-
-            #endregion
-
-            var assnDataSettings = schema.AssignmentsData;
-
-            #region Validation
-
-            // Timescaled data is imported only when the document header's requested data type
-            // matches the type configured in the schema and is not null. tsdValid stays false
-            // otherwise and importAssnTimescaledData writes nothing. It is never reset, so it
-            // carries over if Import runs again on the same instance.
-            if (doc.TimescaledArea != null && assnDataSettings != null && assnDataSettings.TimescaledData != null && assnDataSettings.TimescaledData.ResourceData.RequestedData != null)
+            finally
             {
-                var headerReqType = doc.TimescaledArea.RequestedDataType;
-                if (headerReqType == assnDataSettings.TimescaledData.ResourceData.RequestedData.Type && headerReqType != null)
-                {
-                    tsdValid = true;
-                    LogEvents.StatusTSDFound.Trace(headerReqType);
-                }
+                AppStateManager.RevertLast();
             }
-
-            #endregion
-
-            #region Tasks
-
-            LogEvents.SheetStart.Trace("Tasks");
-            Trace.Indent();
-
-            foreach (var task in document.Tasks)
-            {
-                importTask(task);
-            }
-
-            Trace.Unindent();
-            LogEvents.SheetFinish.Trace("Tasks");
-            #endregion
-
-            AppStateManager.RevertLast();
             Trace.Unindent();
             LogEvents.ImportFinish.Trace(traceSrc);
             Trace.Flush();
@@ -336,9 +341,8 @@ namespace ProjectCommunicator.ExcelExchange
                 // Child tasks are inserted at consecutive positions starting directly below the
                 // parent's ID. Each child's own detalization recurses through importTaskData, and
                 // because project.Tasks.Add takes a position, tasks added there shift the tasks
-                // that follow. The counter only advances by one per direct child, so grandchildren
-                // added by the recursion take positions that the next sibling will then be
-                // inserted in front of.
+                // that follow. The counter advances past the child and the grandchildren the
+                // recursion added, so the next sibling comes after them.
                 int childTaskUID = task.ID + 1;
 
                 foreach (var srcChildTask in srcTask.Detalization.Tasks)
@@ -346,6 +350,7 @@ namespace ProjectCommunicator.ExcelExchange
                     LogEvents.CreatingTask.Trace(childTaskUID, srcChildTask.Name);
                     Trace.Indent();
 
+                    int tasksBefore = project.Tasks.Count;
                     var childTask = project.Tasks.Add(srcChildTask.Name, childTaskUID);
                     // Source outline levels are relative to the parent. For example, a parent at
                     // level 2 with a child whose OutlineLevel is 1 gives level 3.
@@ -355,7 +360,7 @@ namespace ProjectCommunicator.ExcelExchange
                     Trace.Unindent();
 
                     // since all tasks are added at UID + 1 of task's position, there is no need to call OutlineCreator.Apply
-                    childTaskUID++;
+                    childTaskUID += project.Tasks.Count - tasksBefore;
                 }
 
                 Trace.Unindent();

@@ -30,21 +30,25 @@ namespace ProjectCommunicator.ResColumns
 
             if (doc != null)
             {
-                // Paired with RevertLast after the task loop.
+                // Paired with RevertLast after the task loop, also when it throws.
                 AppStateManager.Disable(true, true, false);
-                
-                log.TraceEvent(RCEvents.UpdateStart);
-
-                foreach (Task task in doc.Tasks)
+                try
                 {
-                    // Null entries in the task collection and summary tasks are skipped.
-                    if (task != null && !task.Summary)
+                    log.TraceEvent(RCEvents.UpdateStart);
+
+                    foreach (Task task in doc.Tasks)
                     {
-                        updateTask(log, task);
+                        // Null entries in the task collection and summary tasks are skipped.
+                        if (task != null && !task.Summary)
+                        {
+                            updateTask(log, task);
+                        }
                     }
                 }
-
-                AppStateManager.RevertLast();
+                finally
+                {
+                    AppStateManager.RevertLast();
+                }
             }
         }
 

@@ -178,6 +178,7 @@ class AssignmentManager {
 						assn = task.Assignments.Add(task.ID, res.ID);
 					} catch( Exception assnEx ) {
 						HandleAddAssignmentException(task, res, assnEx);
+						return;
 					}
 					// имеется доступность -> значит имеются сменность
 					// к нескольким рабочим сменам в сутки
@@ -195,7 +196,6 @@ class AssignmentManager {
 								assn.Units = unit;
 						}
 					}
-					// assn stays null when Add failed, so this call throws.
 					SetAssignmentWork(assn, assignVolume);
 				} else {
 					// добавление количественного ресурса к задаче
@@ -203,6 +203,7 @@ class AssignmentManager {
 						assn = task.Assignments.Add(task.ID, res.ID);
 					} catch( Exception assnEx ) {
 						HandleAddAssignmentException(task, res, assnEx);
+						return;
 					}
 					SetAssignmentVolume(assn, assignVolume);
 				}

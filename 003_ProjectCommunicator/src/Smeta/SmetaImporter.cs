@@ -240,179 +240,184 @@ namespace ProjectCommunicator.Smeta
 
             // Records are handled in file order. A null record ends the loop, but only after it
             // has triggered finalising the last task.
-            foreach (ARPS.Record ip in sb)
+            try
             {
-                rectype = ARPS.RecordTypes.None;
-                if (ip != null) rectype = ip.Type;
-
-                if ((rectype == ARPS.RecordTypes.Task || rectype == ARPS.RecordTypes.Chapter) || ip == null)
+                foreach (ARPS.Record ip in sb)
                 {
-                    // The previous task is finalised when a new task or chapter starts, or when
-                    // the records end. It is switched to fixed work, its assignments are made to
-                    // finish with it, and it gets the estimate cost only if its assignments
-                    // produced none.
-                    if (task != null)
+                    rectype = ARPS.RecordTypes.None;
+                    if (ip != null) rectype = ip.Type;
+
+                    if ((rectype == ARPS.RecordTypes.Task || rectype == ARPS.RecordTypes.Chapter) || ip == null)
                     {
-                        task.Type = PjTaskFixedType.pjFixedWork;
-
-                        foreach (Assignment ash in task.Assignments)
+                        // The previous task is finalised when a new task or chapter starts, or when
+                        // the records end. It is switched to fixed work, its assignments are made to
+                        // finish with it, and it gets the estimate cost only if its assignments
+                        // produced none.
+                        if (task != null)
                         {
-                            ash.Finish = task.Finish;
-                        }
+                            task.Type = PjTaskFixedType.pjFixedWork;
 
-                        if ((double)task.Cost == 0)
-                        {
-                            task.Cost = tskCost;
+                            foreach (Assignment ash in task.Assignments)
+                            {
+                                ash.Finish = task.Finish;
+                            }
+
+                            if ((double)task.Cost == 0)
+                            {
+                                task.Cost = tskCost;
+                            }
+                            // костыль для совместимости со сторонней сметой
+                            task.Duration1 = task.Duration;
                         }
-                        // костыль для совместимости со сторонней сметой
-                        task.Duration1 = task.Duration;
+                    }
+
+                    if (ip == null) break;
+
+                    switch (rectype)
+                    {
+                        case ARPS.RecordTypes.Chapter:
+                            ARPS.Chapter chapter = (ARPS.Chapter)ip;
+                            log.TraceEvent(SmetaEvents.CreatingChapter, chapter.ToLogString());
+                            tskChapter = proj.Tasks.Add(chapter.Name, id);
+
+                            id++;
+                            // The chapter level is offset by the selected task's level. For example, a
+                            // selected level of 2 and a chapter level of 0 give outline level 3.
+                            tskChapter.OutlineLevel = (short)(mainLevel + chapter.Level + 1);
+                            prevLevel = tskChapter.OutlineLevel;
+
+                            if (SmetaSettingsManager.Settings.TaskCodeCF != 0)
+                            {
+                                setTaskField(tskChapter, (PjField)SmetaSettingsManager.Settings.TaskCodeCF, chapter.Number);
+                            }
+
+                            // Sequence links restart in every chapter. Resource records that follow a
+                            // chapter before any task find task set to null.
+                            tskPrev = null;
+                            task = null;
+                            break;
+
+                        case ARPS.RecordTypes.Task:
+                            ARPS.Task arpsTask = (ARPS.Task)ip;
+
+                            log.TraceEvent(SmetaEvents.CreatingTask, arpsTask.ToLogString());
+
+                            Assignment ash = null;
+
+                            // создаём задачу
+                            task = proj.Tasks.Add(arpsTask.Name, id);
+
+                            id++;
+                            // A task nests one level below the latest chapter, or below the selected
+                            // task when no chapter has been read yet.
+                            task.OutlineLevel = (short)(prevLevel + 1);
+                            if (tskPrev != null)
+                                task.LinkPredecessors(tskPrev, PjTaskLinkType.pjFinishToStart);
+
+                            tskPrev = task;
+
+                            task.Manual = false;
+                            task.EffortDriven = false;
+                            task.ConstraintType = PjConstraint.pjASAP;
+
+                            // просуммируем единичные расценки и умножим на объём работ - получим полную стоимость работ
+                            tskCost = (arpsTask.BasicSalary + arpsTask.MachMechExplCost + arpsTask.MaterialCost) * arpsTask.WorkVolume;
+                            workVol = arpsTask.WorkVolume;
+
+                            // Установка кода задачи
+                            if (SmetaSettingsManager.Settings.TaskCodeCF != 0)
+                            {
+                                setTaskField(task, (PjField)SmetaSettingsManager.Settings.TaskCodeCF, arpsTask.Code);
+                            }
+
+                            if (SmetaSettingsManager.Settings.AssignWorkVolResource || SmetaSettingsManager.Settings.FillWorkVolFields)
+                            {
+                                double workVolume = arpsTask.WorkVolume;
+
+                                string measure = arpsTask.Measure;
+
+                                if (SmetaSettingsManager.Settings.OptimizeMeasure && workVolume > 0)
+                                {
+                                    int degree = 0;
+                                    // Small volumes are scaled up by thousands until they reach at
+                                    // least 50, and the unit is tagged to match. For example, 0.02
+                                    // becomes 20000 with degree 2 and unit "[x10^-6] m3". The loop
+                                    // runs only for positive volumes; a zero would never reach 50.
+                                    while (Math.Abs(workVolume) < 50)
+                                    {
+                                        workVolume *= Math.Pow(10, 3);
+                                        degree++;
+                                    }
+                                    if (degree > 0)
+                                    {
+                                        measure = "[x10^-" + (degree * 3).ToString() + "] " + measure;
+                                    }
+                                }
+
+                                checkVolume(ref workVolume, arpsTask.Name, log);
+
+                                // No volume resource is created when the volume is zero.
+                                if (SmetaSettingsManager.Settings.AssignWorkVolResource & workVolume != 0)
+                                {
+                                    Resource resource = assnManager.AddResource(arpsTask.Code, arpsTask.Name, PjResourceTypes.pjResourceTypeMaterial, 0.0,
+                                        SmetaSettingsManager.Settings.WorkVolResGroup, measure);
+
+                                    if (resource != null)
+                                    {
+                                        try
+                                        {
+                                            ash = task.Assignments.Add(task.ID, resource.ID);
+                                        }
+                                        catch(Exception exc)
+                                        {
+                                            assnManager.HandleAddAssignmentException(task, resource, exc);
+                                        }
+                                        assnManager.SetAssignmentVolume(ash, workVolume);
+
+
+
+                                    }
+
+
+
+                                }
+                                // Установка пользовательского поля "Объём работ"
+                                if (SmetaSettingsManager.Settings.FillWorkVolFields)
+                                {
+                                    if (SmetaSettingsManager.Settings.WorkVolumeCF != 0)
+                                    {
+                                        setTaskField(task,
+                                            (PjField)SmetaSettingsManager.Settings.WorkVolumeCF, workVolume.ToString());
+                                    }
+
+                                    // Установка пользовательского поля "Ед. изм."
+                                    if (SmetaSettingsManager.Settings.WorkMeasureCF != 0)
+                                    {
+                                        setTaskField(task,
+                                            (PjField)SmetaSettingsManager.Settings.WorkMeasureCF, measure);
+                                    }
+                                }
+                            }
+
+                            break;
+                        case ARPS.RecordTypes.Res:
+                            ARPS.Resource arpsResource = (ARPS.Resource)ip;
+
+                            log.TraceEvent(SmetaEvents.CreatingResource, arpsResource.ToLogString());
+
+                            // A resource uses the absolute volume of the most recent task, so a
+                            // negative task volume still gives a positive quantity here.
+                            assnManager.AddAssignment(task, Math.Abs(workVol), arpsResource);
+
+                            break;
                     }
                 }
-
-                if (ip == null) break;
-
-                switch (rectype)
-                {
-                    case ARPS.RecordTypes.Chapter:
-                        ARPS.Chapter chapter = (ARPS.Chapter)ip;
-                        log.TraceEvent(SmetaEvents.CreatingChapter, chapter.ToLogString());
-                        tskChapter = proj.Tasks.Add(chapter.Name, id);
-
-                        id++;
-                        // The chapter level is offset by the selected task's level. For example, a
-                        // selected level of 2 and a chapter level of 0 give outline level 3.
-                        tskChapter.OutlineLevel = (short)(mainLevel + chapter.Level + 1);
-                        prevLevel = tskChapter.OutlineLevel;
-
-                        if (SmetaSettingsManager.Settings.TaskCodeCF != 0)
-                        {
-                            setTaskField(tskChapter, (PjField)SmetaSettingsManager.Settings.TaskCodeCF, chapter.Number);
-                        }
-
-                        // Sequence links restart in every chapter. Resource records that follow a
-                        // chapter before any task find task set to null.
-                        tskPrev = null;
-                        task = null;
-                        break;
-
-                    case ARPS.RecordTypes.Task:
-                        ARPS.Task arpsTask = (ARPS.Task)ip;
-
-                        log.TraceEvent(SmetaEvents.CreatingTask, arpsTask.ToLogString());
-
-                        Assignment ash = null;
-
-                        // создаём задачу
-                        task = proj.Tasks.Add(arpsTask.Name, id);
-
-                        id++;
-                        // A task nests one level below the latest chapter, or below the selected
-                        // task when no chapter has been read yet.
-                        task.OutlineLevel = (short)(prevLevel + 1);
-                        if (tskPrev != null)
-                            task.LinkPredecessors(tskPrev, PjTaskLinkType.pjFinishToStart);
-
-                        tskPrev = task;
-
-                        task.Manual = false;
-                        task.EffortDriven = false;
-                        task.ConstraintType = PjConstraint.pjASAP;
-
-                        // просуммируем единичные расценки и умножим на объём работ - получим полную стоимость работ
-                        tskCost = (arpsTask.BasicSalary + arpsTask.MachMechExplCost + arpsTask.MaterialCost) * arpsTask.WorkVolume;
-                        workVol = arpsTask.WorkVolume;
-
-                        // Установка кода задачи
-                        if (SmetaSettingsManager.Settings.TaskCodeCF != 0)
-                        {
-                            setTaskField(task, (PjField)SmetaSettingsManager.Settings.TaskCodeCF, arpsTask.Code);
-                        }
-
-                        if (SmetaSettingsManager.Settings.AssignWorkVolResource || SmetaSettingsManager.Settings.FillWorkVolFields)
-                        {
-                            double workVolume = arpsTask.WorkVolume;
-
-                            string measure = arpsTask.Measure;
-
-                            if (SmetaSettingsManager.Settings.OptimizeMeasure && workVolume > 0)
-                            {
-                                int degree = 0;
-                                // Small volumes are scaled up by thousands until they reach at
-                                // least 50, and the unit is tagged to match. For example, 0.02
-                                // becomes 20000 with degree 2 and unit "[x10^-6] m3". The loop
-                                // runs only for positive volumes; a zero would never reach 50.
-                                while (Math.Abs(workVolume) < 50)
-                                {
-                                    workVolume *= Math.Pow(10, 3);
-                                    degree++;
-                                }
-                                if (degree > 0)
-                                {
-                                    measure = "[x10^-" + (degree * 3).ToString() + "] " + measure;
-                                }
-                            }
-
-                            checkVolume(ref workVolume, arpsTask.Name, log);
-
-                            // No volume resource is created when the volume is zero.
-                            if (SmetaSettingsManager.Settings.AssignWorkVolResource & workVolume != 0)
-                            {
-                                Resource resource = assnManager.AddResource(arpsTask.Code, arpsTask.Name, PjResourceTypes.pjResourceTypeMaterial, 0.0,
-                                    SmetaSettingsManager.Settings.WorkVolResGroup, measure);
-
-                                if (resource != null)
-                                {
-                                    try
-                                    {
-                                        ash = task.Assignments.Add(task.ID, resource.ID);
-                                    }
-                                    catch(Exception exc)
-                                    {
-                                        assnManager.HandleAddAssignmentException(task, resource, exc);
-                                    }
-                                    assnManager.SetAssignmentVolume(ash, workVolume);
-
-
-
-                                }
-
-
-
-                            }
-                            // Установка пользовательского поля "Объём работ"
-                            if (SmetaSettingsManager.Settings.FillWorkVolFields)
-                            {
-                                if (SmetaSettingsManager.Settings.WorkVolumeCF != 0)
-                                {
-                                    setTaskField(task,
-                                        (PjField)SmetaSettingsManager.Settings.WorkVolumeCF, workVolume.ToString());
-                                }
-
-                                // Установка пользовательского поля "Ед. изм."
-                                if (SmetaSettingsManager.Settings.WorkMeasureCF != 0)
-                                {
-                                    setTaskField(task,
-                                        (PjField)SmetaSettingsManager.Settings.WorkMeasureCF, measure);
-                                }
-                            }
-                        }
-
-                        break;
-                    case ARPS.RecordTypes.Res:
-                        ARPS.Resource arpsResource = (ARPS.Resource)ip;
-
-                        log.TraceEvent(SmetaEvents.CreatingResource, arpsResource.ToLogString());
-
-                        // A resource uses the absolute volume of the most recent task, so a
-                        // negative task volume still gives a positive quantity here.
-                        assnManager.AddAssignment(task, Math.Abs(workVol), arpsResource);
-
-                        break;
-                }
             }
-
-            // App state is restored before the result window is shown.
-            AppStateManager.RevertLast();
+            finally
+            {
+                // App state is restored before the result window is shown.
+                AppStateManager.RevertLast();
+            }
 
             if (!log.IsEmpty)
             {

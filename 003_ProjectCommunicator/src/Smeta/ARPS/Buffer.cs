@@ -21,6 +21,10 @@ namespace ProjectCommunicator.Smeta.ARPS
         /// Suffix counter limit; codes get "~01" up to "~98" before the import is aborted.
         /// </summary>
         private const byte maxDuplicates = 99;
+        /// <summary>
+        /// The type under which tasks are registered in the index; no resource has it.
+        /// </summary>
+        private const Resource.TypeIds taskTypeId = (Resource.TypeIds)(-1);
 
         private DocumentID docId;
         private DataTable resIndex;
@@ -179,15 +183,15 @@ namespace ProjectCommunicator.Smeta.ARPS
         }
 
         /// <summary>
-        /// Registers tasks in the same index as Material entries with price zero, so a resource
-        /// sharing a task's code or name gets a suffix instead of clashing.
+        /// Registers tasks in the same index with a type of their own and price zero, so a resource
+        /// sharing a task's code or name gets a suffix instead of clashing or taking its price.
         /// </summary>
         private void adjustTaskCodeName(Task taskFields)
         {
             var rows = from r in resIndex.AsEnumerable()
                        where taskFields.Code.Equals((string)r["Code"], StringComparison.InvariantCultureIgnoreCase) &&
                         taskFields.Name.Equals((string)r["Name"], StringComparison.InvariantCultureIgnoreCase) &&
-                        (Resource.TypeIds)r["TypeId"] == Resource.TypeIds.Material &&
+                        (Resource.TypeIds)r["TypeId"] == taskTypeId &&
                         (double)r["NormPrice"] == 0
                        select r;
             ResProperties resAdjusted;
@@ -215,13 +219,13 @@ namespace ProjectCommunicator.Smeta.ARPS
                 {
                     Code = uniqueCode,
                     Name = uniqueName,
-                    TypeId = Resource.TypeIds.Material,
+                    TypeId = taskTypeId,
                     NormPrice = 0
                 };
 
                 // Zero is the literal price here, matching the zero-price condition used in the
                 // lookup above.
-                resIndex.Rows.Add(new object[] { taskFields.Code, taskFields.Name, Resource.TypeIds.Material, 0, resAdjusted });
+                resIndex.Rows.Add(new object[] { taskFields.Code, taskFields.Name, taskTypeId, 0, resAdjusted });
             }
             else
                 // скорректированное значение ресурса берем из индекса

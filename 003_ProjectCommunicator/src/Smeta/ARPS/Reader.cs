@@ -73,7 +73,7 @@ namespace ProjectCommunicator.Smeta.ARPS
             return new RecordEnumerator(filePath);
         }
 
-        public sealed class RecordEnumerator : IEnumerator
+        public sealed class RecordEnumerator : IEnumerator, IDisposable
         {
             private string filePath;
             private StreamReader sr;
@@ -148,6 +148,14 @@ namespace ProjectCommunicator.Smeta.ARPS
                 if (sr != null)
                     sr.Close();
                 this.sr = new StreamReader(this.filePath, Encoding.GetEncoding(866));
+            }
+
+            /// <summary>
+            /// Closes the file; foreach calls it when the enumeration ends.
+            /// </summary>
+            public void Dispose()
+            {
+                sr.Close();
             }
         }
     }

@@ -68,10 +68,9 @@ public class Resource : Record {
 	};
 
 	/// <summary>
-	/// The fourth slot stays null, so a type id of 3 gives a null name; only ids beyond 3 reach the
-	/// "Ресурс" fallback.
+	/// One slot per type id; any other id reaches the "Ресурс" fallback.
 	/// </summary>
-	static string[] resTypeNames = new string[4];
+	static string[] resTypeNames = new string[3];
 	internal static string[] TypeNames {
 		get {
 			resTypeNames[0] = ProjectCommunicator.TxtGeneral.ResGroup_Salary;
