@@ -113,7 +113,9 @@ namespace ProjectCommunicator
                     MessageBoxButtons.YesNo, 
                     MessageBoxIcon.Warning) == DialogResult.Yes)
                 {
-                    var codes = new HashSet<string>();
+                    // Existing codes are collected first, so a generated code never takes one that a
+                    // later resource holds.
+                    var codes = new HashSet<string>(proj.Resources.Cast<Resource>().Where(r => r != null && r.Code.Trim() != string.Empty).Select(r => r.Code));
                     foreach (Resource r in proj.Resources)
                     {
                         if (r != null)
@@ -144,9 +146,6 @@ namespace ProjectCommunicator
                             }
                             else
                             {
-                                // Existing codes are collected in the same pass, so a generated
-                                // code can still clash with an existing code on a resource that
-                                // comes later; the rebuild below then reports it as a duplicate.
                                 codes.Add(r.Code);
                             }
                         }
@@ -251,9 +250,7 @@ namespace ProjectCommunicator
                     }
                 }
 
-                // The exception carries the code, not the name, so messages built from its Name
-                // property show the requested code.
-                throw new DuplicateNameException(code);
+                throw new DuplicateNameException(name);
             }
 
             r = proj.Resources.Add(name);

@@ -23,12 +23,14 @@ namespace ProjectCommunicator.ExcelExchange {
                 throw new AbortOperationException();
             }
 
-            var schemaSelect = new FrmSelectSchema(ExchangeSchemasManager.Schemas);
-            if (schemaSelect.ShowDialog() != DialogResult.OK) {
-                throw new AbortOperationException();
-            }
+            ExchangeSchema schema;
+            using (var schemaSelect = new FrmSelectSchema(ExchangeSchemasManager.Schemas)) {
+                if (schemaSelect.ShowDialog() != DialogResult.OK) {
+                    throw new AbortOperationException();
+                }
 
-            ExchangeSchema schema = schemaSelect.SelectedSchema;
+                schema = schemaSelect.SelectedSchema;
+            }
             // Warns when this project already has a package made with the same schema, since
             // returned updates are matched by package.
             if (ExportedDocumentTracker.Instance.SimilarPackageExists(new Guid(project.GetServerProjectGuid()), schema.Guid)) {

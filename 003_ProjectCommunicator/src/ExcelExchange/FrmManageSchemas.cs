@@ -93,8 +93,10 @@ namespace ProjectCommunicator.ExcelExchange
 						ExchangeSchemasManager.ReplaceSchema(guid, edit);
 						ExchangeSchemasManager.SaveSchemas();
 						// The index was read before the dialog opened; the list is modal-owned, so
-						// it still points to the edited row.
-						schemasList.Items[idx] = edit;
+						// it still points to the edited row. The edit is added again so the sorted
+						// list puts it in the place of its name.
+						schemasList.Items.RemoveAt(idx);
+						schemasList.Items.Add(edit);
 						schemasList.Invalidate();
 					}
 				}

@@ -73,9 +73,9 @@ namespace ProjectCommunicator.ExcelExchange
 
                         if (exSchema == null)
                         {
-                            var frmSelectSchema = new FrmSelectSchema(ExchangeSchemasManager.Schemas);
-                            if (frmSelectSchema.ShowDialog() == DialogResult.OK)
-                                exSchema = frmSelectSchema.SelectedSchema;
+                            using (var frmSelectSchema = new FrmSelectSchema(ExchangeSchemasManager.Schemas))
+                                if (frmSelectSchema.ShowDialog() == DialogResult.OK)
+                                    exSchema = frmSelectSchema.SelectedSchema;
                         }
                         try
                         {

@@ -78,13 +78,14 @@ namespace ProjectCommunicator.ResColumns
         private void addButton_Click(object sender, EventArgs e)
         {
             ColumnProperties cp = new ColumnProperties();
-            FrmEditColumn dlg = new FrmEditColumn(cp, SettingsManager.Settings.Columns, rm);
-
-            if (dlg.ShowDialog() == DialogResult.OK)
+            using (FrmEditColumn dlg = new FrmEditColumn(cp, SettingsManager.Settings.Columns, rm))
             {
-                SettingsManager.Settings.AddColumn(cp);
-                SettingsManager.Save();
-                showColumns();
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    SettingsManager.Settings.AddColumn(cp);
+                    SettingsManager.Save();
+                    showColumns();
+                }
             }
         }
 
@@ -97,13 +98,14 @@ namespace ProjectCommunicator.ResColumns
             // clone replaces the original only on OK.
             ColumnProperties cp = SettingsManager.Settings.Columns[id].Clone();
 
-            FrmEditColumn dlg = new FrmEditColumn(cp, SettingsManager.Settings.Columns, rm);
-
-            if (dlg.ShowDialog() == DialogResult.OK)
+            using (FrmEditColumn dlg = new FrmEditColumn(cp, SettingsManager.Settings.Columns, rm))
             {
-                SettingsManager.Settings.ReplaceColumn(id, cp);
-                SettingsManager.Save();
-                showColumns();
+                if (dlg.ShowDialog() == DialogResult.OK)
+                {
+                    SettingsManager.Settings.ReplaceColumn(id, cp);
+                    SettingsManager.Save();
+                    showColumns();
+                }
             }
         }
 

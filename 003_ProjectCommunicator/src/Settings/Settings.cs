@@ -303,9 +303,9 @@ namespace ProjectCommunicator.Settings {
 			try {
 				loadSettings();
 				LoadedOk = true;
-			} catch (SettingsLoadingException e) {
-				// Only SettingsLoadingException is caught; a failure in the missing-file branch
-				// (SaveSettings) escapes the static constructor as a type initializer error.
+			} catch (Exception e) when (e is SettingsLoadingException || e is SettingsSavingException) {
+				// A failure to write the first run's sample file (SaveSettings) is reported the
+				// same way, so it doesn't escape the static constructor.
 				PBApp.HandleCommonException(e);
 				LoadedOk = false;
 			}
