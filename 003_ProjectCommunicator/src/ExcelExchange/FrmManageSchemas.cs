@@ -97,6 +97,7 @@ namespace ProjectCommunicator.ExcelExchange
 						// list puts it in the place of its name.
 						schemasList.Items.RemoveAt(idx);
 						schemasList.Items.Add(edit);
+						schemasList.SelectedItem = edit;
 						schemasList.Invalidate();
 					}
 				}
