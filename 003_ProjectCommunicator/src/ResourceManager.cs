@@ -144,10 +144,6 @@ namespace ProjectCommunicator
                                 r.Code = actualCode;
                                 codes.Add(actualCode);
                             }
-                            else
-                            {
-                                codes.Add(r.Code);
-                            }
                         }
                     }
 
