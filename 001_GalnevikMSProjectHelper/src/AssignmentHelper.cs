@@ -86,8 +86,7 @@ namespace Galnevik.MSProjectHelper
                 {
                     // Enum.Parse throws for a missing name, and the catch turns that into the
                     // domain exception.
-                    var assnField = (PjAssignmentField)Enum.Parse(typeof(PjAssignmentField), "PjAssignment" + fieldName, true);
-                    return assnField;
+                    return (PjAssignmentField)Enum.Parse(typeof(PjAssignmentField), "PjAssignment" + fieldName, true);
                 }
                 catch
                 {

@@ -88,8 +88,7 @@ namespace Galnevik.MSProjectHelper.PSI
 		{
 			try
 			{
-				SvcResource.ResourceClient resourceClient = this.ConnectSvcResource();
-				resourceClient.GetCurrentUserUid();
+				ConnectSvcResource().GetCurrentUserUid();
 				return true;
 			}
 			catch
