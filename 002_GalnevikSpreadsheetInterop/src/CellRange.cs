@@ -15,8 +15,8 @@ namespace Galnevik.SpreadsheetInterop
 
 
         /// <summary>
-        /// Omitting the finish cell (both zero) makes a single-cell range, e.g. (3,2,0,0) becomes
-        /// C3:C3 as B3... i.e. row 3, column 2 only.
+        /// Omitting the finish cell (both zero) makes a single-cell range, e.g. (3,2,0,0) is B3
+        /// alone: row 3, column 2.
         /// </summary>
         public CellRange(uint rowNum1, uint colNum1, uint rowNum2, uint colNum2)
 		{

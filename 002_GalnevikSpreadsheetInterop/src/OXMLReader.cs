@@ -349,8 +349,7 @@ namespace Galnevik.SpreadsheetInterop
 				{
 					case CellValues.SharedString:
 						// A shared-string index outside the table throws KeyNotFoundException.
-						var sharedStringValue = sharedStringDic[uint.Parse(value)];
-						return new CellDataString(sharedStringValue);
+						return new CellDataString(sharedStringDic[uint.Parse(value)]);
 
 					case CellValues.Number:
 						return parseNumericValue(cell, stylesDic, value);

@@ -74,7 +74,7 @@ namespace Galnevik.SpreadsheetInterop
 						var sheet = workbookSheets.Elements<Sheet>().FirstOrDefault(s => s.Name == ws.Name);
 						uint sheetId;
 						if (sheet == null)
-							sheetId = (uint)workbookSheets.Elements<Sheet>().Select(s => s.SheetId.Value).Max() + 1;
+							sheetId = workbookSheets.Elements<Sheet>().Select(s => s.SheetId.Value).Max() + 1;
 						else
 						{
 							sheetId = sheet.SheetId.Value;
@@ -191,8 +191,8 @@ namespace Galnevik.SpreadsheetInterop
 		static void addWorksheet(WorkbookPart workbookPart, Dictionary<string, uint> stylesDic, SharedStringTablePart sharedStringPart, Sheets sheets, DefinedNames definedNames, uint sheetId, Dictionary<string, uint> sharedStringDic, Worksheet ws)
 		{
 			var wsPart = workbookPart.AddNewPart<WorksheetPart>();
-			var sourceWS = new DocumentFormat.OpenXml.Spreadsheet.Worksheet();
-			wsPart.Worksheet = sourceWS;
+			var targetWS = new DocumentFormat.OpenXml.Spreadsheet.Worksheet();
+			wsPart.Worksheet = targetWS;
 
 			// Outline summary rows and columns are placed above and to the left of their details.
 			var sheetProperties = new OutlineProperties
@@ -200,7 +200,7 @@ namespace Galnevik.SpreadsheetInterop
 				SummaryBelow = false,
 				SummaryRight = false
 			};
-			sourceWS.SheetProperties = new SheetProperties(sheetProperties);
+			targetWS.SheetProperties = new SheetProperties(sheetProperties);
 
 
 			// Freezes panes so that rows above PaneTop and columns left of PaneLeft stay visible;
@@ -209,7 +209,7 @@ namespace Galnevik.SpreadsheetInterop
 			if (ws.PaneTop != null && ws.PaneLeft != null)
 			{
 				var sheetView = new SheetView() { WorkbookViewId = 0 };
-				sourceWS.Append(new SheetViews(sheetView));
+				targetWS.Append(new SheetViews(sheetView));
 				sheetView.Append(new Pane()
 				{
 					HorizontalSplit = (double)(ws.PaneLeft - 1),
@@ -224,18 +224,18 @@ namespace Galnevik.SpreadsheetInterop
 			if (ws.Columns.Count > 0)
 			{
 				var cols = new Columns();
-				sourceWS.Append(cols);
+				targetWS.Append(cols);
 				addWorksheetColumns(ws.Columns, cols);
 			}
 
 			//Add Sheet Data
 			var sheetData = new SheetData();
-			sourceWS.Append(sheetData);
+			targetWS.Append(sheetData);
 			addWorksheetData(ws, stylesDic, sheetData, sharedStringPart.SharedStringTable, sharedStringDic);
 
 			//Protection
 			var sheetProtection = new SheetProtection();
-			sourceWS.Append(sheetProtection);
+			targetWS.Append(sheetProtection);
 			// An unprotected sheet still gets a SheetProtection element, with Sheet set to false.
 			if (ws.IsProtected)
 			{
@@ -249,18 +249,18 @@ namespace Galnevik.SpreadsheetInterop
 			var autoFilter = ws.AutoFilterReference;
 			if (autoFilter != null)
 			{
-				var autoFilter2 = new AutoFilter()
+				var autoFilterElement = new AutoFilter()
 				{
 					Reference = string.Format("{0}{1}:{2}{3}", CellAddress.GetColumnName(autoFilter.Col1), autoFilter.Row1,
 						CellAddress.GetColumnName(autoFilter.Col2), autoFilter.Row2)
 				};
-				sourceWS.Append(autoFilter2);
+				targetWS.Append(autoFilterElement);
 			}
 
 			if (ws.DataValidations.Count > 0)
 			{
 				var dataValidations = new DocumentFormat.OpenXml.Spreadsheet.DataValidations();
-				sourceWS.Append(dataValidations);
+				targetWS.Append(dataValidations);
 				addDataValidations(ws.DataValidations, dataValidations);
 			}
 
@@ -360,7 +360,7 @@ namespace Galnevik.SpreadsheetInterop
 			);
 
 			//  Border 3
-			ushort borderTopSolidWhite = borderCount++;
+			ushort borderTopSolidWhiteId = borderCount++;
 			borders.Append(new Border(
 				new TopBorder() { Style = BorderStyleValues.Thick, Color = new Color() { Rgb = convertColor("#FFFFFF") } }
 				)
@@ -456,7 +456,7 @@ namespace Galnevik.SpreadsheetInterop
 				else if (s.Border == CellStyle.Borders.TopSolidWhite)
 				{
 					newStyle.ApplyBorder = true;
-					newStyle.BorderId = borderTopSolidWhite;
+					newStyle.BorderId = borderTopSolidWhiteId;
 				}
 				else if (s.Border == CellStyle.Borders.LeftRightBorder)
 				{
@@ -530,7 +530,7 @@ namespace Galnevik.SpreadsheetInterop
 				var c = new DocumentFormat.OpenXml.Spreadsheet.Column();
 				c.Min = col.Min;
 				c.Max = col.Max;
-				c.Width = (double)col.Width;
+				c.Width = col.Width;
 
 				if (col.OutlineLevel > 0)
 				{
@@ -652,8 +652,7 @@ namespace Galnevik.SpreadsheetInterop
 			}
 			else
 			{
-				DocumentFormat.OpenXml.Spreadsheet.Cell firstCell = new DocumentFormat.OpenXml.Spreadsheet.Cell() { CellReference = cellReference };
-				DocumentFormat.OpenXml.Spreadsheet.Cell newCell = firstCell;
+				DocumentFormat.OpenXml.Spreadsheet.Cell newCell = new DocumentFormat.OpenXml.Spreadsheet.Cell() { CellReference = cellReference };
 
 				// Inserting before null appends, so cells follow the order of the model cells
 				// within a row.
@@ -703,12 +702,12 @@ namespace Galnevik.SpreadsheetInterop
 						definedNameEntries.Add("'" + nr.WorksheetName + "'!$" + CellAddress.GetColumnName(cr.Col1) + "$" + cr.Row1.ToString() + ":$" + CellAddress.GetColumnName(cr.Col2) + "$" + cr.Row2.ToString());
 					}
 				}
-				var definedName1 = string.Join(",", definedNameEntries.ToArray(typeof(string)) as string[]);
-				if (string.IsNullOrEmpty(definedName1))
-					definedName1 = nr.Formula;
-				DefinedName definedName11 = new DefinedName() { Name = nr.Name };
-				definedName11.Text = definedName1;
-				definedNames.Append(definedName11);
+				var definedNameText = string.Join(",", definedNameEntries.ToArray(typeof(string)) as string[]);
+				if (string.IsNullOrEmpty(definedNameText))
+					definedNameText = nr.Formula;
+				DefinedName definedName = new DefinedName() { Name = nr.Name };
+				definedName.Text = definedNameText;
+				definedNames.Append(definedName);
 			}
 		}
 

@@ -176,9 +176,9 @@ namespace Galnevik.SpreadsheetInterop
             {
                 // The loop is there only to take the first value in enumeration order and return
                 // it.
-                foreach (Worksheet loopVariable in worksheets.Values)
+                foreach (Worksheet ws in worksheets.Values)
                 {
-                    return loopVariable;
+                    return ws;
                 }
             }
             return null;
