@@ -184,8 +184,7 @@ namespace ProjectCommunicator.ExcelExchange
 			if (schema.TaskDistribution != null)
 			{
 				RecipientSettings[] distrList = schema.TaskDistribution.DistributionList;
-				TaskDistributionTypes taskDistrTypes = schema.TaskDistribution.Type;
-				switch (taskDistrTypes)
+				switch (schema.TaskDistribution.Type)
 				{
 					case TaskDistributionTypes.WorkResource:
 						IEnumerable<Resource> resources = project.Resources.Cast<Resource>().Where(r => r != null);
@@ -204,17 +203,17 @@ namespace ProjectCommunicator.ExcelExchange
 								.Where(r => distrList.Any(rt => rt.Name.ToUpper() == r.Name.ToUpper()));
 						}
 
-						var flaredTasks = new List<Microsoft.Office.Interop.MSProject.Task>();
+						var nonNullTasks = new List<Microsoft.Office.Interop.MSProject.Task>();
 
 						foreach (var task in tasks)
 						{
 							if(task != null)
-								flaredTasks.Add(task);
+								nonNullTasks.Add(task);
 						}
 
 						foreach (var res in resources)
 						{
-							var resourcedTasks = flaredTasks.Cast<Task>()
+							var resourcedTasks = nonNullTasks
 								.Where(t => t.Assignments.Cast<Assignment>().Any(a => a.Resource.Guid == res.Guid));
 
 							var resourcedTasksWithSummaries = new Dictionary<int, Task>();

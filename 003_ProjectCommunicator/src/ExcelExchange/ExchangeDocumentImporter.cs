@@ -36,9 +36,9 @@ namespace ProjectCommunicator.ExcelExchange
 
         #endregion
 
-        private const int ResourceTypeFieldId = 205521196;
+        private const int ResourceTypeFieldId = (int)PjField.pjResourceType;
 
-        private const int AssignmentHyperlinkAddressFieldId = 188743684;
+        private const int AssignmentHyperlinkAddressFieldId = (int)PjField.pjTaskHyperlinkAddress;
 
         private ExchangeDocument doc;
 
@@ -336,22 +336,20 @@ namespace ProjectCommunicator.ExcelExchange
                 LogEvents.ImportingDetalization.Trace(traceSrc);
                 Trace.Indent();
 
-                var outlineCreator = new OutlineCreator();
-
                 // Child tasks are inserted at consecutive positions starting directly below the
                 // parent's ID. Each child's own detalization recurses through importTaskData, and
                 // because project.Tasks.Add takes a position, tasks added there shift the tasks
                 // that follow. The counter advances past the child and the grandchildren the
                 // recursion added, so the next sibling comes after them.
-                int childTaskUID = task.ID + 1;
+                int childTaskID = task.ID + 1;
 
                 foreach (var srcChildTask in srcTask.Detalization.Tasks)
                 {
-                    LogEvents.CreatingTask.Trace(childTaskUID, srcChildTask.Name);
+                    LogEvents.CreatingTask.Trace(childTaskID, srcChildTask.Name);
                     Trace.Indent();
 
                     int tasksBefore = project.Tasks.Count;
-                    var childTask = project.Tasks.Add(srcChildTask.Name, childTaskUID);
+                    var childTask = project.Tasks.Add(srcChildTask.Name, childTaskID);
                     // Source outline levels are relative to the parent. For example, a parent at
                     // level 2 with a child whose OutlineLevel is 1 gives level 3.
                     childTask.OutlineLevel = (short)(task.OutlineLevel + srcChildTask.OutlineLevel);
@@ -360,7 +358,7 @@ namespace ProjectCommunicator.ExcelExchange
                     Trace.Unindent();
 
                     // since all tasks are added at UID + 1 of task's position, there is no need to call OutlineCreator.Apply
-                    childTaskUID += project.Tasks.Count - tasksBefore;
+                    childTaskID += project.Tasks.Count - tasksBefore;
                 }
 
                 Trace.Unindent();
@@ -499,19 +497,13 @@ namespace ProjectCommunicator.ExcelExchange
 
                             try
                             {
-                                var start = data.Period.Start;
-                                var finish = data.Period.Finish;
-                                var periodDimension = data.Period.Dimension;
-                                var mspAssignment = assn;
-                                var requestedDataType_ = requestedDataType.Value;
-                                var resourceData = data.Value.Value;
                                 Galnevik.MSProjectHelper.TimescaledDataAdapter.Write(
-                                    start,
-                                    finish,
-                                    (PjTimescaleUnit)periodDimension,
-                                    mspAssignment,
-                                    (PjAssignmentTimescaledData)requestedDataType_,
-                                    resourceData);
+                                    data.Period.Start,
+                                    data.Period.Finish,
+                                    (PjTimescaleUnit)data.Period.Dimension,
+                                    assn,
+                                    (PjAssignmentTimescaledData)requestedDataType.Value,
+                                    data.Value.Value);
                             }
                             catch (System.Exception e)
                             {

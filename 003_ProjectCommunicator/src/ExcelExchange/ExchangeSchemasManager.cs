@@ -45,14 +45,14 @@ namespace ProjectCommunicator.ExcelExchange
                     var loaded = (ExchangeSchema[])deserializer.Deserialize(stream);
                     ExchangeSchemasManager.schemas = loaded.ToList();
                     // Fix loaded schemas' Guids
-                    var map = new HashSet<System.Guid>();
+                    var seenGuids = new HashSet<System.Guid>();
                     foreach (var sch in ExchangeSchemasManager.schemas)
                     {
-                        if (map.Contains(sch.Guid))
+                        if (seenGuids.Contains(sch.Guid))
                         {
                             sch.Guid = System.Guid.NewGuid();
                         }
-                        map.Add(sch.Guid);
+                        seenGuids.Add(sch.Guid);
                     }
                 }
             }
@@ -88,9 +88,9 @@ namespace ProjectCommunicator.ExcelExchange
         public static void ReplaceSchema(Guid key, ExchangeSchema schema)
         {
             // If no schema has this key, FirstOrDefault returns null and the next line throws.
-            var keptGuid = ExchangeSchemasManager.schemas.FirstOrDefault(s => s.Guid == key);
-            schema.Guid = keptGuid.Guid;
-            ExchangeSchemasManager.schemas.Remove(keptGuid);
+            var oldSchema = ExchangeSchemasManager.schemas.FirstOrDefault(s => s.Guid == key);
+            schema.Guid = oldSchema.Guid;
+            ExchangeSchemasManager.schemas.Remove(oldSchema);
             ExchangeSchemasManager.schemas.Add(schema);
         }
 

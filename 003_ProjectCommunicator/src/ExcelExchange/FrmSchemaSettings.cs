@@ -320,7 +320,7 @@ namespace ProjectCommunicator.ExcelExchange
                     schema.TaskDistribution.Type = Schema.TaskDistributionTypes.Curator;
                     // When no curator field is selected, a fixed field id is used as the fallback.
                     schema.TaskDistribution.CuratorField = curatorFieldCombo.SelectedItem != null ?
-                        ((ClientField) curatorFieldCombo.SelectedItem).FieldId : (PjField)205520904;
+                        ((ClientField) curatorFieldCombo.SelectedItem).FieldId : PjField.pjResourceText1;
                 }
                 else if (taskDistributionWorkerRadio.Checked)
                 {
@@ -1027,11 +1027,11 @@ namespace ProjectCommunicator.ExcelExchange
         /// </summary>
         private void fillReportedTSDTypes()
         {
-            tsdReportedDataTypeCombo.Items.Add(new TSDType(8, TxtExcel.SS_Work));
-            tsdReportedDataTypeCombo.Items.Add(new TSDType(26, TxtExcel.SS_Cost));
-            tsdReportedDataTypeCombo.Items.Add(new TSDType(28, TxtExcel.SS_ActualCost));
-            tsdReportedDataTypeCombo.Items.Add(new TSDType(16, TxtExcel.SS_BaselineWork));
-            tsdReportedDataTypeCombo.Items.Add(new TSDType(32, TxtExcel.SS_BaselineCost));
+            tsdReportedDataTypeCombo.Items.Add(new TSDType((int)Schema.ReportedTimescaledDataTypes.Work, TxtExcel.SS_Work));
+            tsdReportedDataTypeCombo.Items.Add(new TSDType((int)Schema.ReportedTimescaledDataTypes.Cost, TxtExcel.SS_Cost));
+            tsdReportedDataTypeCombo.Items.Add(new TSDType((int)Schema.ReportedTimescaledDataTypes.ActualCost, TxtExcel.SS_ActualCost));
+            tsdReportedDataTypeCombo.Items.Add(new TSDType((int)Schema.ReportedTimescaledDataTypes.BaselineWork, TxtExcel.SS_BaselineWork));
+            tsdReportedDataTypeCombo.Items.Add(new TSDType((int)Schema.ReportedTimescaledDataTypes.BaselineCost, TxtExcel.SS_BaselineCost));
             tsdReportedDataTypeCombo.SelectedIndex = 0;
         }
 
@@ -1040,9 +1040,9 @@ namespace ProjectCommunicator.ExcelExchange
         /// </summary>
         private void fillRequestedTSDTypes()
         {
-            tsdRequestedDataTypeCombo.Items.Add(new TSDType(10, TxtExcel.SS_ActualWork));
-            tsdRequestedDataTypeCombo.Items.Add(new TSDType(8, TxtExcel.SS_Work));
-            tsdRequestedDataTypeCombo.Items.Add(new TSDType(13, TxtExcel.SS_ActualOvertimeWork));
+            tsdRequestedDataTypeCombo.Items.Add(new TSDType((int)Schema.RequestedTimescaledDataTypes.ActualWork, TxtExcel.SS_ActualWork));
+            tsdRequestedDataTypeCombo.Items.Add(new TSDType((int)Schema.RequestedTimescaledDataTypes.Work, TxtExcel.SS_Work));
+            tsdRequestedDataTypeCombo.Items.Add(new TSDType((int)Schema.RequestedTimescaledDataTypes.ActualOvertimeWork, TxtExcel.SS_ActualOvertimeWork));
             tsdRequestedDataTypeCombo.SelectedIndex = 0;
         }
 

@@ -24,11 +24,11 @@ namespace ProjectCommunicator.ExcelExchange
         /// </summary>
         public void Add(object schema)
         {
-            var newSchemas = schemas;
+            var oldSchemas = schemas;
             schemas = new ExchangeSchema[schemas.Length + 1];
             int i = 0;
-            for (; i < newSchemas.Length; i++)
-                schemas[i] = newSchemas[i];
+            for (; i < oldSchemas.Length; i++)
+                schemas[i] = oldSchemas[i];
             schemas[i] = (ExchangeSchema)schema;
         }
 

@@ -116,8 +116,8 @@ namespace ProjectCommunicator.ExcelExchange
             // anything else drops the column.
             if (cd.Type == CellData.Types.String || cd.Type == CellData.Types.SharedString)
             {
-               string fieldId = ((CellDataString)cd).Value;
-               tmpResult.Add(new KeyValuePair<uint, FieldDataDesc>(ca.Col, new FieldDataDesc(fieldId, (PjField)nativeType)));
+               string fieldAlias = ((CellDataString)cd).Value;
+               tmpResult.Add(new KeyValuePair<uint, FieldDataDesc>(ca.Col, new FieldDataDesc(fieldAlias, (PjField)nativeType)));
             }
          }
 
@@ -244,7 +244,6 @@ namespace ProjectCommunicator.ExcelExchange
          foreach (KeyValuePair<uint, TimescaledDataDesc> kvp in dataColumnsDesc)
          {
             uint col = kvp.Key;
-            int dataType = kvp.Value.DataType;
             TimescaledPeriodDimensions periodDimension = (TimescaledPeriodDimensions)kvp.Value.PeriodDimension;
             DateTime periodStart = kvp.Value.PeriodStart;
 
@@ -262,7 +261,7 @@ namespace ProjectCommunicator.ExcelExchange
             CellData cddat = ws.GetCellValue(row, col);
             if (cddat != null && cddat.Type == CellData.Types.Number)
             {
-               tsd.Value = (double)((CellDataNumeric)cddat).Value;
+               tsd.Value = ((CellDataNumeric)cddat).Value;
             }
 
             tsds[i] = tsd;
@@ -346,23 +345,23 @@ namespace ProjectCommunicator.ExcelExchange
 
             taskFieldColumnsDesc = getFieldColumnsDesc(taskWs, rangeTaskFieldsArea);
 
-            NamedRange prodPeriodDates = getNamedRange(rangePeriodDates, taskWs);
+            NamedRange periodDates = getNamedRange(rangePeriodDates, taskWs);
             NamedRange reportedDataTitles = getNamedRange(rangeReportedDataTitles, taskWs);
             NamedRange requestedDataTitles = getNamedRange(rangeRequestedDataTitles, taskWs);
 
             // Timescaled columns are only described when both the period dates and the titles
             // exist. Otherwise the empty dictionaries give assignments no timescaled data.
-            if (reportedDataTitles != null && prodPeriodDates != null)
+            if (reportedDataTitles != null && periodDates != null)
             {
-               reportedDataColumnsDesc = getRowTimescalesDesc(prodPeriodDates, reportedDataTitles, taskWs);
+               reportedDataColumnsDesc = getRowTimescalesDesc(periodDates, reportedDataTitles, taskWs);
             }
 
-            if (requestedDataTitles != null && prodPeriodDates != null)
+            if (requestedDataTitles != null && periodDates != null)
             {
-               requestedDataColumnsDesc = getRowTimescalesDesc(prodPeriodDates, requestedDataTitles, taskWs);
+               requestedDataColumnsDesc = getRowTimescalesDesc(periodDates, requestedDataTitles, taskWs);
             }
 
-            exchangeDoc.TimescaledArea = getTSDAreaInfo(prodPeriodDates, reportedDataTitles, requestedDataTitles, taskWs);
+            exchangeDoc.TimescaledArea = getTSDAreaInfo(periodDates, reportedDataTitles, requestedDataTitles, taskWs);
 
 
             NamedRange taskIdsNamedRange = taskWs.NamedRanges[rangeTaskIds];
@@ -456,11 +455,11 @@ namespace ProjectCommunicator.ExcelExchange
                            // Leading outline symbols are stripped from the name, and their count
                            // is kept as the outline level. SetOutline builds the hierarchy from
                            // these counts after every breakdown row has been read.
-                           int outlineLevel = OutlineCreator.RemoveOutineSymbols(ref detTaskName);
+                           int outlineSymbolsCount = OutlineCreator.RemoveOutineSymbols(ref detTaskName);
                            TaskInfo detTaskInfo = new TaskInfo(detTaskName);
                            ti.Detalization.Tasks.Add(detTaskInfo);
                            detTaskInfo.Fields.AddRange(getRowFields(cellAddr.Row, taskFieldColumnsDesc, taskWs));
-                           OutlineCreator.TaskOutlineInfo toi = new OutlineCreator.TaskOutlineInfo { Task = detTaskInfo, OutlineSymbolsCount = outlineLevel };
+                           OutlineCreator.TaskOutlineInfo toi = new OutlineCreator.TaskOutlineInfo { Task = detTaskInfo, OutlineSymbolsCount = outlineSymbolsCount };
                            detTasksInfo.Add(toi);
 
                            // New assignments for a breakdown task are found through a range named
@@ -551,30 +550,30 @@ namespace ProjectCommunicator.ExcelExchange
 
       private IEnumerable<AssignmentInfo> getAssignments(IEnumerable<Cell> assnIdsCells)
       {
-         List<AssignmentInfo> aasis = new List<AssignmentInfo>();
+         List<AssignmentInfo> assignments = new List<AssignmentInfo>();
 
          foreach (Cell assnIdCell in assnIdsCells)
          {
             // The cast is safe because only numeric cells were collected into the assignment-id
             // list.
             int assnId = (int)((CellDataNumeric)assnIdCell.Content.Value).Value;
-            AssignmentInfo assi = new AssignmentInfo(assnId);
-            aasis.Add(assi);
+            AssignmentInfo assnInfo = new AssignmentInfo(assnId);
+            assignments.Add(assnInfo);
 
             // Assignment rows share the task field columns. Reported values are added before
             // requested ones, each in column order.
-            assi.Fields.AddRange(getRowFields(assnIdCell.Row, taskFieldColumnsDesc, taskWs));
+            assnInfo.Fields.AddRange(getRowFields(assnIdCell.Row, taskFieldColumnsDesc, taskWs));
 
-            assi.TimescaledData.AddRange(getRowTimescaledData(assnIdCell.Row, reportedDataColumnsDesc, TimescaledDataInfo.TimescaledDataTypes.Reported, taskWs));
+            assnInfo.TimescaledData.AddRange(getRowTimescaledData(assnIdCell.Row, reportedDataColumnsDesc, TimescaledDataInfo.TimescaledDataTypes.Reported, taskWs));
 
-            assi.TimescaledData.AddRange(getRowTimescaledData(assnIdCell.Row, requestedDataColumnsDesc, TimescaledDataInfo.TimescaledDataTypes.Requested, taskWs));
+            assnInfo.TimescaledData.AddRange(getRowTimescaledData(assnIdCell.Row, requestedDataColumnsDesc, TimescaledDataInfo.TimescaledDataTypes.Requested, taskWs));
          }
-         return aasis;
+         return assignments;
       }
 
       private IEnumerable<AssignmentInfo> getNewAssignments(NamedRange assnNames)
       {
-         List<AssignmentInfo> aasis = new List<AssignmentInfo>();
+         List<AssignmentInfo> assignments = new List<AssignmentInfo>();
 
          if (assnNames != null)
          {
@@ -593,18 +592,18 @@ namespace ProjectCommunicator.ExcelExchange
 
                if (!string.IsNullOrEmpty(assnName))
                {
-                  AssignmentInfo assi = new AssignmentInfo(assnName);
-                  aasis.Add(assi);
+                  AssignmentInfo assnInfo = new AssignmentInfo(assnName);
+                  assignments.Add(assnInfo);
 
-                  assi.Fields.AddRange(getRowFields(cellAddress.Row, taskFieldColumnsDesc, taskWs));
+                  assnInfo.Fields.AddRange(getRowFields(cellAddress.Row, taskFieldColumnsDesc, taskWs));
 
-                  assi.TimescaledData.AddRange(getRowTimescaledData(cellAddress.Row, reportedDataColumnsDesc, TimescaledDataInfo.TimescaledDataTypes.Reported, taskWs));
+                  assnInfo.TimescaledData.AddRange(getRowTimescaledData(cellAddress.Row, reportedDataColumnsDesc, TimescaledDataInfo.TimescaledDataTypes.Reported, taskWs));
 
-                  assi.TimescaledData.AddRange(getRowTimescaledData(cellAddress.Row, requestedDataColumnsDesc, TimescaledDataInfo.TimescaledDataTypes.Requested, taskWs));
+                  assnInfo.TimescaledData.AddRange(getRowTimescaledData(cellAddress.Row, requestedDataColumnsDesc, TimescaledDataInfo.TimescaledDataTypes.Requested, taskWs));
                }
             }
          }
-         return aasis;
+         return assignments;
       }
    }
 }
