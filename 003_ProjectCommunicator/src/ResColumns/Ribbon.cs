@@ -18,7 +18,7 @@ namespace ProjectCommunicator.ResColumns
     {
         public static void CreateColumn()
         {
-            Project prj = (((_MSProject)PBApp.MSPApp).ActiveProject);
+            Project prj = (PBApp.MSPApp.ActiveProject);
 
             ResourceManager rm = ResourceManager.Create(prj, TxtResColumns.ResManager_CreationFailed);
 
@@ -28,11 +28,11 @@ namespace ProjectCommunicator.ResColumns
 
                 // The active cell may be a resource row or an assignment row; reading a property
                 // that does not apply throws, so each attempt is swallowed and the next is tried.
-                try { resource = (((_MSProject)PBApp.MSPApp).ActiveCell.Resource); } catch {}
+                try { resource = (PBApp.MSPApp.ActiveCell.Resource); } catch {}
 
                 if (resource == null)
                 {
-                    try { resource = (((_MSProject)PBApp.MSPApp).ActiveCell.Assignment.Resource); } catch {}
+                    try { resource = (PBApp.MSPApp.ActiveCell.Assignment.Resource); } catch {}
                 }
 
                 ColumnProperties col = new ColumnProperties();
@@ -57,7 +57,7 @@ namespace ProjectCommunicator.ResColumns
 
         public static void EditColumns()
         {
-            Project prj = (((_MSProject)PBApp.MSPApp).ActiveProject);
+            Project prj = (PBApp.MSPApp.ActiveProject);
 
             ResourceManager rm = ResourceManager.Create(prj, TxtResColumns.ResManager_CreationFailed);
 

@@ -189,9 +189,9 @@ class AssignmentManager {
 							(DateTime)av.AvailableTo >= (DateTime)task.Start ) {
 								var unit = av.AvailableUnit / 100;
 								// 1 рабочая смена - 176 часов (в месяц)
-								if( assignVolume > 176 ) {
+								if( assignVolume > SmetaImporter.MaxDuration ) {
 									// распределяем объем на нужное количество смен
-									unit = unit * assignVolume / 176;
+									unit = unit * assignVolume / SmetaImporter.MaxDuration;
 								}
 								assn.Units = unit;
 						}

@@ -259,7 +259,7 @@ namespace ProjectCommunicator.Smeta
             this.helpProvider1.SetShowHelp(this, true);
             this.Text = "Параметры импорта сметы";
             this.HelpButtonClicked += new System.ComponentModel.CancelEventHandler(this.FrmSmetaSettings_HelpButtonClicked);
-            this.Shown += new System.EventHandler(this.FrmMainSettings_Shown);
+            this.Shown += new System.EventHandler(this.FrmSmetaSettings_Shown);
             this.workCodeFieldPanel.ResumeLayout(false);
             this.workCodeFieldPanel.PerformLayout();
             this.workVolResPanel.ResumeLayout(false);

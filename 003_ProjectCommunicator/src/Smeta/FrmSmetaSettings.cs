@@ -40,7 +40,7 @@ namespace ProjectCommunicator.Smeta
             // Volume field choices are limited to numeric task fields; an item is preselected only
             // when its id equals the saved one.
             List<ClientField> cfListInt =
-                TaskHelper.GetFieldList((FieldDataTypeEnum?)FieldDataTypeEnum.Number, false);
+                TaskHelper.GetFieldList(FieldDataTypeEnum.Number, false);
             foreach (ClientField f in cfListInt)
             {
                 this.workVolumeCFCombo.Items.Add(f);
@@ -50,7 +50,7 @@ namespace ProjectCommunicator.Smeta
 
             // поиск полей, допускающих текстовое значение
             List<ClientField> cfListString =
-                TaskHelper.GetFieldList((FieldDataTypeEnum?)FieldDataTypeEnum.Text, false)
+                TaskHelper.GetFieldList(FieldDataTypeEnum.Text, false)
                     .Where(f => f.Enterprise || f.ConstantName.StartsWith("pjTaskText")).ToList();
             foreach (ClientField f in cfListString)
             {
@@ -144,7 +144,7 @@ namespace ProjectCommunicator.Smeta
             this.workCodeFieldPanel.Enabled = this.workCodeFieldCheck.Checked;
         }
 
-        private void FrmMainSettings_Shown(object sender, EventArgs e)
+        private void FrmSmetaSettings_Shown(object sender, EventArgs e)
         {
             PBApp.FixWindowLocation(this);
         }

@@ -100,9 +100,9 @@ namespace ProjectCommunicator.Smeta
             {
                 // Reading a single line with code page 866 only proves the file can be opened. Any
                 // exception, including a missing file, gives false.
-                using (StreamReader sw = new StreamReader(filename, Encoding.GetEncoding(866)))
+                using (StreamReader reader = new StreamReader(filename, Encoding.GetEncoding(866)))
                 {
-                    string line = sw.ReadLine();
+                    reader.ReadLine();
                 }
             }
             catch (Exception)
@@ -122,7 +122,7 @@ namespace ProjectCommunicator.Smeta
         /// <param name="path">Путь к смете</param>
         private void doImport(string path)
         {
-            Project proj = ((_MSProject)PBApp.MSPApp).ActiveProject;
+            Project proj = PBApp.MSPApp.ActiveProject;
 
             ResourceManager resManager = ResourceManager.Create(proj, "Не удалось загрузить смету в текущий проект, поскольку он содержит ");
             // A null manager means the project cannot take the import. Nothing has been disabled
@@ -176,7 +176,7 @@ namespace ProjectCommunicator.Smeta
             {
                 // ActiveCell throws when no task cell is selected. In that case the new rows are
                 // appended after the last task, starting from outline level 0.
-                capTsk = ((_MSProject)PBApp.MSPApp).ActiveCell.Task;
+                capTsk = PBApp.MSPApp.ActiveCell.Task;
             }
             catch (Exception) { }
             if (capTsk != null)

@@ -83,8 +83,7 @@ namespace ProjectCommunicator.Smeta.ARPS
                 }
                 else if (r is Resource)
                 {
-                    Resource res = (Resource)r;
-                    adjustResCodeName(res);
+                    adjustResCodeName((Resource)r);
                 }
                 records.Add(r);
             }
