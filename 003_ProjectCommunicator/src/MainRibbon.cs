@@ -7,7 +7,7 @@ using ProjectCommunicator.Settings;
 namespace ProjectCommunicator
 {
 	/// <summary>
-	/// The add-in's ribbon: the host reads the ribbon XML (Ribbon.xml: a button per job, each with
+	/// The add-in's ribbon: the host reads the ribbon XML (Ribbon.xml: a button per command, each with
 	/// an id and a label) and calls OnAction with the id of the button clicked.
 	/// </summary>
 	public class MainRibbon
@@ -20,7 +20,7 @@ namespace ProjectCommunicator
 		}
 
 		/// <summary>
-		/// Every click is reported, and any exception of a job goes to PBApp.HandleCommonException.
+		/// Every click is reported, and any exception of a command goes to PBApp.HandleCommonException.
 		/// </summary>
 		public void OnAction( string id )
 		{

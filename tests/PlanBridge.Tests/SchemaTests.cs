@@ -13,7 +13,7 @@ using ProjectCommunicator.ExcelExchange.Schema;
 using Xunit;
 using Application = Microsoft.Office.Interop.MSProject.Application;
 
-/// <summary>Exchange schemas (issue 4): loaded at start, managed and edited through the forms, kept in ExchangeSchemas.xml.</summary>
+/// <summary>Exchange schemas: loaded at start, managed and edited through the forms, kept in ExchangeSchemas.xml.</summary>
 public class SchemaTests
 {
 	static readonly ResourceManager txt = new ResourceManager("ProjectCommunicator.ExcelExchange.TxtExcel", typeof(ExchangeSchemasManager).Assembly);
