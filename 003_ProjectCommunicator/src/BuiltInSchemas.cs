@@ -14,12 +14,11 @@ namespace ProjectCommunicator
 		{
 			get
 			{
-				var res = new List<ExchangeSchema.ExchangeSchema>
+				return new List<ExchangeSchema.ExchangeSchema>
 				          	{
 				          		getPlanningSchema(),
 				          		getExecutionSchema()
 				          	};
-				return res;
 			}
 		}
 

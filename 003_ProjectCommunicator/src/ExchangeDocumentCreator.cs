@@ -102,7 +102,7 @@ namespace ProjectCommunicator
                 // filtering is done.
                 string currView = app.ActiveProject.CurrentView;
                 // 1-ый вид с таблицей
-                app.ViewApplyEx(Type.Missing, Type.Missing, Type.Missing, Type.Missing, (MSP.PjViewType)4);
+                app.ViewApplyEx(Type.Missing, Type.Missing, Type.Missing, Type.Missing, MSP.PjViewType.pjTaskSheet);
 
                 string currFilter = app.ActiveProject.CurrentFilter;
                 //если фильтр схемы не является текущим, применяем фильтр
@@ -235,13 +235,13 @@ namespace ProjectCommunicator
 
                 //Выбранные поля ресурсов
                 MSP.PjField[] rFields = new MSP.PjField[]{
-                        (MSP.PjField)205521196,
-                        (MSP.PjField)205521195,
-                        (MSP.PjField)205520902,
+                        MSP.PjField.pjResourceType,
+                        MSP.PjField.pjResourceMaterialLabel,
+                        MSP.PjField.pjResourceInitials,
                     };
 
                 //Описание полей ресурсов
-                IEnumerable<o<string, MSP.PjField>> extRFfields = rFields.Select(f => new o<string, MSP.PjField>(Galnevik.MSProjectHelper.ResourceHelper.GetFieldName(f), f));
+                var extRFfields = rFields.Select(f => new { Name = Galnevik.MSProjectHelper.ResourceHelper.GetFieldName(f), Const = f });
                 doc.ResourceData.FieldsArea.AddRange(extRFfields.Select(f => new ED.FieldAreaInfo(f.Name, f.Const)));
 
                 ED.ResourceInfo docRes;

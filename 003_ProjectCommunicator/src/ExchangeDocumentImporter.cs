@@ -180,12 +180,12 @@ namespace ProjectCommunicator
                 // to that type are skipped without an error entry.
                 if (ResourceHelper.FieldIsWritable(f.NativeType, res.Type))
                 {
-                    LogEvents.WritingField.Trace(f.NativeType, (object)f.Value);
+                    LogEvents.WritingField.Trace(f.NativeType, f.Value);
 
                     object val = f.Value;
 
                     //Для ресурсных иститетуэ ChangeIsCostType поддержка отсутствует, выставляем напрямую и очень костыльно
-                    if ((int)f.NativeType == 205521196)
+                    if (f.NativeType == PjField.pjResourceType)
                     {
                         string buff = (f.Value == null ? "Трудовой" : f.Value.ToString());
                         val = (buff == "Материальный" ? PjResourceTypes.pjResourceTypeMaterial :

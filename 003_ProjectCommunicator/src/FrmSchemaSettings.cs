@@ -483,7 +483,7 @@ namespace ProjectCommunicator
                 new FieldType(FieldDataTypeEnum.pjFieldDate, "Дата"),
                 new FieldType(FieldDataTypeEnum.pjFieldOutlineCode, "Код структуры")
             };
-            foreach (FieldType task in fieldTypes) availFieldTypesCombo.Items.Add(task);
+            foreach (FieldType fieldType in fieldTypes) availFieldTypesCombo.Items.Add(fieldType);
             // Setting SelectedIndex raises SelectedIndexChanged, which fills the available-fields
             // list for the first time.
             availFieldTypesCombo.SelectedIndex = 0;
@@ -1041,17 +1041,17 @@ namespace ProjectCommunicator
         
         private void fillReportedTSDTypes()
         {
-            tsdReportedDataTypeCombo.Items.Add(new TSDType(8, "Трудозатраты"));
-            tsdReportedDataTypeCombo.Items.Add(new TSDType(26, "Затраты"));
-            tsdReportedDataTypeCombo.Items.Add(new TSDType(16, "Базовые трудозатраты"));
-            tsdReportedDataTypeCombo.Items.Add(new TSDType(32, "Базовые затраты"));
+            tsdReportedDataTypeCombo.Items.Add(new TSDType((int)ReportedTimescaledDataTypes.Work, "Трудозатраты"));
+            tsdReportedDataTypeCombo.Items.Add(new TSDType((int)ReportedTimescaledDataTypes.Cost, "Затраты"));
+            tsdReportedDataTypeCombo.Items.Add(new TSDType((int)ReportedTimescaledDataTypes.BaselineWork, "Базовые трудозатраты"));
+            tsdReportedDataTypeCombo.Items.Add(new TSDType((int)ReportedTimescaledDataTypes.BaselineCost, "Базовые затраты"));
             tsdReportedDataTypeCombo.SelectedIndex = 0;
         }
         
         private void fillRequestedTSDTypes()
         {
-            tsdRequestedDataTypeCombo.Items.Add(new TSDType(10, "Фактические трудозатраты"));
-            tsdRequestedDataTypeCombo.Items.Add(new TSDType(8, "Трудозатраты"));
+            tsdRequestedDataTypeCombo.Items.Add(new TSDType((int)RequestedTimescaledDataTypes.ActualWork, "Фактические трудозатраты"));
+            tsdRequestedDataTypeCombo.Items.Add(new TSDType((int)RequestedTimescaledDataTypes.Work, "Трудозатраты"));
             tsdRequestedDataTypeCombo.SelectedIndex = 0;
         }
         

@@ -244,14 +244,14 @@ namespace ProjectCommunicator
             {
                 // Field ranges are named "<prefix>\<PjField number>". Ranges without a backslash,
                 // or whose suffix is not an integer, are ignored.
-                int polygonRangeTaskFieldsArea = rangeFields.Name.LastIndexOf(@"\");
-                if (polygonRangeTaskFieldsArea != -1)
+                int separatorPos = rangeFields.Name.LastIndexOf(@"\");
+                if (separatorPos != -1)
                 {
                     int fieldType = -1;
                     CellAddress fieldAliasAddr = rangeFields.Cells.Cast<CellAddress>().FirstOrDefault();
                     // Only the first cell of each field range is read. It holds the field alias,
                     // and its column becomes the column that field is read from on every data row.
-                    if (fieldAliasAddr != null && int.TryParse(rangeFields.Name.Substring(polygonRangeTaskFieldsArea + 1), out fieldType))
+                    if (fieldAliasAddr != null && int.TryParse(rangeFields.Name.Substring(separatorPos + 1), out fieldType))
                     {
                         CellData cd = ws.GetCellValue(fieldAliasAddr.Row, fieldAliasAddr.Col);
                         if (cd != null && (cd.Type == CellData.Types.String_Inline || cd.Type == CellData.Types.String_String))

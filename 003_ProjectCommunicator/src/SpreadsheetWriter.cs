@@ -234,9 +234,9 @@ namespace ProjectCommunicator
             resWs.SetColumnWidth(leftCol, 0);
             // The resource sheet uses the same origin as the task sheet. The hidden UID is in
             // leftCol and the name is in the next column.
-            writeTitle(resWs, r, (uint)(leftCol + 1), "Название ресурса");
-            resWs.SetColumnWidth((uint)(leftCol + 1), 30);
-            uint col = (uint)(leftCol + 2);
+            writeTitle(resWs, r, leftCol + 1, "Название ресурса");
+            resWs.SetColumnWidth(leftCol + 1, 30);
+            uint col = leftCol + 2;
             foreach (Document.FieldAreaInfo fi in resData.FieldsArea)
             {
                 writeTitle(resWs, r, col, fi.Alias == null ? MSP.ResourceHelper.GetFieldName(fi.NativeType) : fi.Alias);
@@ -258,7 +258,7 @@ namespace ProjectCommunicator
                 // names typed into them fall inside ResNames and reach the drop-down lists.
                 for (int i = 1; i <= resData.NewResources.Capacity; i++)
                 {
-                    resWs.SetCellStyle(r, (uint)(leftCol + 1), styleDetalization);
+                    resWs.SetCellStyle(r, leftCol + 1, styleDetalization);
                     Internal.Row insRow = resWs.Rows[r];
                     insRow.OutlineLevel = 1;
                     insRow.Hidden = true;
@@ -267,7 +267,7 @@ namespace ProjectCommunicator
                 // When Capacity is zero, no rows were added and the range would be inverted, so
                 // the name is skipped.
                 if(resData.NewResources.Capacity > 0)
-                    resWs.AddNamedRange(rangeNewResources, topDataRow, (uint)(leftCol + 1), r - 1, (uint)(leftCol + 1));
+                    resWs.AddNamedRange(rangeNewResources, topDataRow, leftCol + 1, r - 1, leftCol + 1);
             }
 
             uint resFieldCol = leftCol + 2; // Относительно, куда пишем список ресурсов
@@ -523,7 +523,7 @@ namespace ProjectCommunicator
                 {
                     // Column 3 is leftCol + 1, the hidden assignment UID column. Assignment rows
                     // leave the task UID column empty.
-                    col = 3;
+                    col = leftCol + 1;
                     // ID Назначения
                     ws.SetCellValue(r, col, ai.ID);
                     col += 2;
@@ -677,8 +677,7 @@ namespace ProjectCommunicator
             // The id ranges span every row written for the tasks, blank new-assignment and detail
             // rows included. They are added only when there is at least one task, so r - 1 never
             // falls above tasksTop.
-            int tasksCount = document.Tasks.Count;
-            if (tasksCount > 0)
+            if (document.Tasks.Count > 0)
             {
                 ws.AddNamedRange(rangeTaskIds, tasksTop, leftCol, r - 1, leftCol);
                 ws.AddNamedRange(rangeAssnIds, tasksTop, leftCol + 1, r - 1, leftCol + 1);

@@ -90,9 +90,9 @@ namespace ProjectCommunicator.EmailExchange
                             // Documents without a recipient are dropped in this mode; each
                             // remaining recipient gets exactly one group holding all of its
                             // documents.
-                            var groupsBySaveLocation = docs.Where(f => f.Recipient != null).GroupBy(f => f.Recipient);
+                            var groupsByRecipient = docs.Where(f => f.Recipient != null).GroupBy(f => f.Recipient);
 
-                            foreach (var group in groupsBySaveLocation)
+                            foreach (var group in groupsByRecipient)
                             {
                                 try
                                 {
