@@ -50,7 +50,7 @@ namespace ProjectCommunicator.ResColumns
             }
 
             // Checking a radio raises its CheckedChanged handler, which fills resourceCombo. The
-            // Text assignment at line 58 must follow, because Items.Clear there can reset the box.
+            // Text assignment below must follow, because Items.Clear in that handler can reset the box.
             if (editedColumn.IdentificationMode == ColumnIdentificationModes.ByCode)
             {
                 byCodeRadio.Checked = true;
@@ -143,8 +143,8 @@ namespace ProjectCommunicator.ResColumns
                 
                 var selectedCode = (ResCode)resourceCombo.SelectedItem;
                 // Selecting an item puts its ToString text ("R01 [Welder]") into the box. The
-                // deferred reset leaves only the code ("R01"), so ResourceId at line 202 stores
-                // the bare code.
+                // deferred reset leaves only the code ("R01"), so the saved ResourceId is the bare
+                // code.
                 BeginInvoke(new MethodInvoker(() => { resourceCombo.Text = selectedCode.Code; }));
             }
         }
