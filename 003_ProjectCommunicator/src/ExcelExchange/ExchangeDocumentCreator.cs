@@ -203,17 +203,9 @@ namespace ProjectCommunicator.ExcelExchange
 								.Where(r => distrList.Any(rt => rt.Name.ToUpper() == r.Name.ToUpper()));
 						}
 
-						var nonNullTasks = new List<Microsoft.Office.Interop.MSProject.Task>();
-
-						foreach (var task in tasks)
-						{
-							if(task != null)
-								nonNullTasks.Add(task);
-						}
-
 						foreach (var res in resources)
 						{
-							var resourcedTasks = nonNullTasks
+							var resourcedTasks = tasks
 								.Where(t => t.Assignments.Cast<Assignment>().Any(a => a.Resource.Guid == res.Guid));
 
 							var resourcedTasksWithSummaries = new Dictionary<int, Task>();
