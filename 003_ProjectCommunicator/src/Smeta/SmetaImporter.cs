@@ -372,7 +372,9 @@ namespace ProjectCommunicator.Smeta
                                         {
                                             assnManager.HandleAddAssignmentException(task, resource, exc);
                                         }
-                                        assnManager.SetAssignmentVolume(ash, workVolume);
+                                        // A failed assignment is logged above and gets no volume.
+                                        if (ash != null)
+                                            assnManager.SetAssignmentVolume(ash, workVolume);
 
 
 
